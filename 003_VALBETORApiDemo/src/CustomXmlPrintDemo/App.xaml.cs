@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace CustomXmlPrintDemo
+{
+    public partial class App : Application
+    {
+    }
+}
