@@ -31,7 +31,7 @@ namespace App.Printing
         [DllImport("gdi32.dll")]
         private static extern IntPtr CreateDIBSection(IntPtr hdc, ref BitmapInfo bmi, uint Usage, out IntPtr bits, IntPtr hSection, uint dwOffset);
 
-        private struct BitmapInfo
+        internal struct BitmapInfo
         {
             public uint Size;
             public int Width;
