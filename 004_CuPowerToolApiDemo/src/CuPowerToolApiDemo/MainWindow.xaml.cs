@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media.Media3D;
 using System.IO;
-using Custom.CuPowerToolApi;
+using Custom.PowerToolApi;
 
 namespace CuPowerToolApiDemo
 {
@@ -136,8 +136,8 @@ namespace CuPowerToolApiDemo
                 String info = "";
                 // Parsing problems do not stop the job. The user can choose to continue after
                 // seeing the error code and any details.
-                result = xmlPrinter.GetXmlCheckCorrectParsing(ref info);
-                if (result != CustomXmlPrintResult.NOERROR)
+                result = xmlPrinter.GetXmlCheckCorrectParsing(out info);
+                if (result != CustomXmlPrintResult.CXPR_OK)
                 {
                     String errorInfo = "Error: " + result.ToString() + "\n";
                     if (!String.IsNullOrEmpty(info))
@@ -161,10 +161,10 @@ namespace CuPowerToolApiDemo
                 }
                 else
                 {
-                    result = xmlPrinter.PrintXml();
+                    result = xmlPrinter.PrintXml(false, false);
                 }
 
-                if (result != CustomXmlPrintResult.NOERROR)
+                if (result != CustomXmlPrintResult.CXPR_OK)
                 {
                     String errorInfo = "Error: " + result.ToString() + "\n";
                     MessageBox.Show(errorInfo, "Printing Error");
@@ -213,8 +213,8 @@ namespace CuPowerToolApiDemo
                 }
 
                 String info = "";
-                result = xmlPrinter.GetXmlCheckCorrectParsing(ref info);
-                if (result != CustomXmlPrintResult.NOERROR)
+                result = xmlPrinter.GetXmlCheckCorrectParsing(out info);
+                if (result != CustomXmlPrintResult.CXPR_OK)
                 {
                     String errorInfo = "Error: " + result.ToString() + "\n";
                     if (!String.IsNullOrEmpty(info))
@@ -235,12 +235,12 @@ namespace CuPowerToolApiDemo
                 result = xmlPrinter.SetXmlObjectTag("Canvas1.antialiasText", "1");
                 result = xmlPrinter.SetXmlObjectTag("Canvas1.antialiasShape", "1");
                 String imageFile = "";
-                result = xmlPrinter.PreviewXml(ref imageFile);
+                result = xmlPrinter.PreviewXml(out imageFile);
                 // The printer is released before the viewer opens, so it is not held while the
                 // modal window is showing.
                 xmlPrinter.Dispose();
 
-                if (result != CustomXmlPrintResult.NOERROR)
+                if (result != CustomXmlPrintResult.CXPR_OK)
                 {
                     String errorInfo = "Error: " + result.ToString() + "\n";
                     MessageBox.Show(errorInfo, "Preview Error");
@@ -293,7 +293,7 @@ namespace CuPowerToolApiDemo
                     CustomXmlPrinter xmlPrinter = new CustomXmlPrinter();
                     xmlPrinter.SetXmlFileName(file);
                     CustomDictionaryItem[] itemList = null;
-                    xmlPrinter.GetXmlObjectListFromParamFile(file2, ref itemList);
+                    xmlPrinter.GetXmlObjectListFromParamFile(file2, out itemList);
                     xmlPrinter.Dispose();
                     this.currentParamItems = itemList;
                     if (currentParamItems != null)
