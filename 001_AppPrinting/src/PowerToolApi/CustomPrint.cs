@@ -15,6 +15,8 @@ namespace Custom.PowerToolApi
     {
         protected string printerName;
         protected CustomPrintMode printMode = CustomPrintMode.Default;
+        protected CustomPrintOrientation orientation = CustomPrintOrientation.Portrait;
+        protected string pageSizeName;
 
         public static string[] GetAvailablePrinters()
         {
@@ -34,6 +36,19 @@ namespace Custom.PowerToolApi
             return CustomXmlPrintResult.CXPR_OK;
         }
 
+        public CustomXmlPrintResult SetOrientation(CustomPrintOrientation value)
+        {
+            orientation = value;
+            return CustomXmlPrintResult.CXPR_OK;
+        }
+
+        /// <summary>The paper, by one of the printer's paper size names, used when printing.</summary>
+        public CustomXmlPrintResult SetPageSizeName(string name)
+        {
+            pageSizeName = name;
+            return CustomXmlPrintResult.CXPR_OK;
+        }
+
         /// <summary>Prints the image, after a print dialog when one is asked for.</summary>
         protected CustomXmlPrintResult PrintImage(string imagePath, bool withDialog, bool preview)
         {
@@ -42,6 +57,9 @@ namespace Custom.PowerToolApi
             {
                 if (printerName != null) PrintSupport.DeviceReader.SetPrinterName<PrinterSettings, string>(document.PrinterSettings, printerName, 0, 0);
                 PrintSupport.DeviceReader.SetOriginAtMargins<PrintDocument>(document, false, 0, '\0');
+                document.DefaultPageSettings.Landscape = orientation == CustomPrintOrientation.Landscape;
+                PaperSize paper = pageSizeName == null ? null : PrintSupport.DeviceReader.Helpers.GetPaperSizes<PrinterSettings>(document.PrinterSettings, 0, '\0').Cast<PaperSize>().FirstOrDefault(size => size.PaperName == pageSizeName);
+                if (paper != null) document.DefaultPageSettings.PaperSize = paper;
                 document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, 0, 0);
                 if (withDialog && preview)
                 {
