@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+
+namespace valbetor
+{
+    static class Program
+    {
+        /// <summary>
+        /// Opens the order import window, or the form whose class name is the first argument.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.Run(args.Length > 0 ? FormHelper.CreateForm("", args[0]) : ImportOrdersFrm.CreateFrom());
+        }
+    }
+}
