@@ -80,6 +80,7 @@ public class CustomXmlPrinterTests
         using (var printer = new CustomXmlPrinter())
         {
             Assert.Equal(CustomXmlPrintResult.CXPR_NO_XML_FILE, printer.PrintXml(false, false));
+            Assert.Equal(CustomXmlPrintResult.CXPR_NO_XML_FILE, printer.PrintXmlFromDialog(false));
             printer.SetXmlFileName(Template);
             Assert.Equal(CustomXmlPrintResult.CXPR_PRINTER_NOT_FOUND, printer.SetPrinterName("no such printer"));
             if (CustomPrint.GetAvailablePrinters().Length == 0)
