@@ -11,6 +11,9 @@ namespace valbetor.BLL.Biz
         /// <summary>Regions below parentCode (children and grandchildren) whose name contains the text, nearest layer first; null when none does.</summary>
         IList<GbRegion> GetGbRegionByLikeName(string name, string parentCode);
 
+        /// <summary>The regions directly below parentCode, by code.</summary>
+        List<GbRegion> GetChildren(string parentCode);
+
         /// <summary>Whether the named city of the named province has no districts.</summary>
         bool cityHasNoDistrict(string prov, string city);
     }

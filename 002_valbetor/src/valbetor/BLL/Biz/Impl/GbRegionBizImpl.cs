@@ -23,6 +23,13 @@ namespace valbetor.BLL.Biz.Impl
             return Query(cmd);
         }
 
+        public List<GbRegion> GetChildren(string parentCode)
+        {
+            SQLiteCommand cmd = new SQLiteCommand("select code, area_name, parent_code, layers from gb_region where parent_code = @parent order by code");
+            cmd.Parameters.AddWithValue("@parent", parentCode);
+            return (List<GbRegion>)Query(cmd) ?? new List<GbRegion>();
+        }
+
         public bool cityHasNoDistrict(string prov, string city)
         {
             SQLiteCommand cmd = new SQLiteCommand("select count(*) from gb_region d join gb_region c on d.parent_code = c.code join gb_region p on c.parent_code = p.code where p.area_name = @prov and c.area_name = @city");
