@@ -1,9 +1,18 @@
 -- The order client's local database (SQLite). Tables are added as the client's jobs need them.
-create table if not exists gb_region (
+-- Regions: provinces (layers 1), cities (2) and districts (3); full_path_name joins the names
+-- from the province down.
+create table if not exists region (
     code text primary key,
-    area_name text not null,
+    region_name text not null,
     parent_code text,
-    layers integer not null
+    layers integer not null,
+    full_path_name text not null
+);
+
+-- Print regions: the title text printed for a province, city and district.
+create table if not exists print_region (
+    id integer primary key autoincrement,
+    title_name text, prov text, city text, district text
 );
 
 create table if not exists address_book (

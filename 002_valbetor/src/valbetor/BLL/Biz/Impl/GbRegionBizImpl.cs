@@ -10,14 +10,14 @@ namespace valbetor.BLL.Biz.Impl
     {
         public IList<GbRegion> GetProvByLikeName(string name)
         {
-            SQLiteCommand cmd = new SQLiteCommand("select code, area_name, parent_code, layers from gb_region where layers = 1 and area_name like '%' || @name || '%' order by code");
+            SQLiteCommand cmd = new SQLiteCommand("select code, region_name as area_name, parent_code, layers from region where layers = 1 and region_name like '%' || @name || '%' order by code");
             cmd.Parameters.AddWithValue("@name", name);
             return Query(cmd);
         }
 
         public IList<GbRegion> GetGbRegionByLikeName(string name, string parentCode)
         {
-            SQLiteCommand cmd = new SQLiteCommand("select code, area_name, parent_code, layers from gb_region where area_name like '%' || @name || '%' and (parent_code = @parent or parent_code in (select code from gb_region where parent_code = @parent)) order by layers, code");
+            SQLiteCommand cmd = new SQLiteCommand("select code, region_name as area_name, parent_code, layers from region where region_name like '%' || @name || '%' and (parent_code = @parent or parent_code in (select code from region where parent_code = @parent)) order by layers, code");
             cmd.Parameters.AddWithValue("@name", name);
             cmd.Parameters.AddWithValue("@parent", parentCode);
             return Query(cmd);
@@ -25,14 +25,14 @@ namespace valbetor.BLL.Biz.Impl
 
         public List<GbRegion> GetChildren(string parentCode)
         {
-            SQLiteCommand cmd = new SQLiteCommand("select code, area_name, parent_code, layers from gb_region where parent_code = @parent order by code");
+            SQLiteCommand cmd = new SQLiteCommand("select code, region_name as area_name, parent_code, layers from region where parent_code = @parent order by code");
             cmd.Parameters.AddWithValue("@parent", parentCode);
             return (List<GbRegion>)Query(cmd) ?? new List<GbRegion>();
         }
 
         public bool cityHasNoDistrict(string prov, string city)
         {
-            SQLiteCommand cmd = new SQLiteCommand("select count(*) from gb_region d join gb_region c on d.parent_code = c.code join gb_region p on c.parent_code = p.code where p.area_name = @prov and c.area_name = @city");
+            SQLiteCommand cmd = new SQLiteCommand("select count(*) from region d join region c on d.parent_code = c.code join region p on c.parent_code = p.code where p.region_name = @prov and c.region_name = @city");
             cmd.Parameters.AddWithValue("@prov", prov);
             cmd.Parameters.AddWithValue("@city", city);
             return System.Convert.ToInt32(SQLiteHelper.ExecuteScalar(ConnStrHelper.getConnStr(), cmd)) == 0;
