@@ -12,6 +12,7 @@ namespace valbetor
         static void Main(string[] args)
         {
             Application.EnableVisualStyles();
+            valbetor.Common.SQLiteHelper.EnsureDatabase(valbetor.Common.ConnStrHelper.getConnStr());
             Application.Run(args.Length > 0 ? FormHelper.CreateForm("", args[0]) : ImportOrdersFrm.CreateFrom());
         }
     }
