@@ -26,3 +26,9 @@ create table if not exists buy_address_book (
     user_name text, prov text, city text, district text, detail_address text,
     mobile text, telephone text, is_default_address text
 );
+
+-- The memo store: the user's last choices by name.
+create table if not exists memory (
+    name text primary key,
+    value text
+);
