@@ -122,3 +122,11 @@ create table if not exists ec_core_orderinfo (
     packageCenterCode text,
     packageCenterName text
 );
+
+-- How many times a customer asked for its waybill stock on a day (at most three are answered).
+create table if not exists find_waybill_num (
+    client_id text not null,
+    find_date text not null,
+    find_num integer not null,
+    primary key (client_id, find_date)
+);
