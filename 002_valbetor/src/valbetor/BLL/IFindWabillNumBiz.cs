@@ -1,7 +1,7 @@
 using System.Data.SQLite;
 using valbetor.Model;
 
-namespace valbetor.BLL.Biz
+namespace valbetor.BLL
 {
     /// <summary>How many times a customer asked for its waybill stock on a day, through the caller's command and transaction.</summary>
     public interface IFindWabillNumBiz
