@@ -1107,7 +1107,7 @@ namespace valbetor
             }
             catch (Exception e)
             {
-                log.WriteError(typeof(ImportOrderHelper).Name, "读取单元格数据失败：" + e.Message);
+                log.WriteError(typeof(ImportOrdersFrm).Name, "读取单元格数据失败：" + e.Message);
                 return "";
             }
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using valbetor.BLL.Biz.Impl;
 using valbetor.Common;
+using valbetor.DAL;
 using valbetor.Model;
 
 namespace valbetor

@@ -13,13 +13,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using valbetor.Model;
-using valbetor.DAL.Dao;
-using valbetor.DAL.Dao.Impl;
 using valbetor.CustomControl;
 using valbetor.BLL.Biz.Impl;
 using valbetor.BLL.Biz;
 using valbetor.Common;
-using valbetor.Common.Properties;
 using valbetor.BLL;
 using System.Drawing;
 

@@ -8,18 +8,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using valbetor.CommData;
-using valbetor.Model.ExportDataInfoModel;
-using valbetor.Model.VALBETORModel;
-using valbetor.Model.CommModel;
-using valbetor.imExportData;
-using valbetor.CommData.Log;
 using valbetor.BLL;
-using valbetor.Model.BuninessModel;
-using valbetor.Model.Enum.ExportData;
-using valbetor.Model.BuninessModel.DS;
 using valbetor.Common;
-using valbetor.Common.SerialPort;
 
 namespace valbetor
 {

@@ -130,3 +130,20 @@ create table if not exists find_waybill_num (
     find_num integer not null,
     primary key (client_id, find_date)
 );
+
+-- A customer's configuration from the courier, as JSON.
+create table if not exists customer_config (
+    customer_code text primary key,
+    config_data text
+);
+
+-- Products and their export/import port routes, as downloaded by the progress dialog.
+create table if not exists product_info (
+    product_code text primary key,
+    product_name text
+);
+
+create table if not exists ei_port_route (
+    code text, product_code text, io_type text,
+    og_province text, og_city text, og_district text, og_street text
+);

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-namespace valbetor.Model
+namespace valbetor.Model.Dto
 {
     /// <summary>An import-template file (excelImportConfig.xml, custom_ExcelImportConfig.xml): &lt;config&gt;&lt;excel-configurations&gt;…</summary>
     [XmlRoot("config")]

@@ -1,6 +1,7 @@
 using System;
 using System.Data.SQLite;
 using valbetor.Common;
+using valbetor.DAL;
 using valbetor.Model;
 
 namespace valbetor.BLL.Biz.Impl

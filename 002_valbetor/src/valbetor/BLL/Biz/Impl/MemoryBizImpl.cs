@@ -1,5 +1,6 @@
 using System.Data.SQLite;
 using valbetor.Common;
+using valbetor.DAL;
 
 namespace valbetor.BLL.Biz.Impl
 {

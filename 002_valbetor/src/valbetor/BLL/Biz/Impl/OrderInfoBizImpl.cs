@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using valbetor.Common;
+using valbetor.DAL;
 using valbetor.ExtModel;
 
 namespace valbetor.BLL.Biz.Impl

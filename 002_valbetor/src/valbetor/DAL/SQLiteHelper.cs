@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 
-namespace valbetor.Common
+namespace valbetor.DAL
 {
     /// <summary>Runs a command on its own connection to the database that connStr names.</summary>
     public static class SQLiteHelper
