@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NPOI.XSSF.UserModel;
+using valbetor;
+using Xunit;
+using static OrderClientHarness;
+
+[Collection("order client")]
+public class ImportOrdersTests
+{
+    private static readonly string[] Sender = { "张三", "广东省", "广州市", "天河区", "天河路1号", "13800000001", "" };
+
+    /// <summary>An .xlsx with a header row and the given rows.</summary>
+    private static string Workbook(params string[][] rows)
+    {
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+        XSSFWorkbook book = new XSSFWorkbook();
+        var sheet = book.CreateSheet("orders");
+        sheet.CreateRow(0).CreateCell(0).SetCellValue("header");
+        for (int r = 0; r < rows.Length; r++)
+        {
+            var row = sheet.CreateRow(r + 1);
+            for (int c = 0; c < rows[r].Length; c++) row.CreateCell(c).SetCellValue(rows[r][c]);
+        }
+        using (FileStream stream = File.Create(path)) book.Write(stream);
+        return path;
+    }
+
+    /// <summary>A row of the standard template: order number, sender, recipient, goods.</summary>
+    private static string[] StandardRow(string id, string quantity)
+    {
+        return new[] { id }.Concat(Sender).Concat(new[] { "李四", "北京市", "北京市", "海淀区", "中关村1号", "13900000002", "", "书", quantity, "0", "0", "" }).ToArray();
+    }
+
+    private static Modals Import(string templateFamily, string template, string file, bool stopOnError)
+    {
+        ImportOrdersFrm form = new ImportOrdersFrm();
+        form.Show();
+        Get<RadioButton>(form, templateFamily).Checked = true;
+        Get<ComboBox>(form, "cmbTempTypes").SelectedValue = template;
+        Get<TextBox>(form, "txtBasicInfoPath").Text = file;
+        Get<RadioButton>(form, stopOnError ? "rbStopOnError" : "rbImportOnError").Checked = true;
+        Modals modals = Run(() => Call(form, "btnImportFile_Click"));
+        form.Dispose();
+        return modals;
+    }
+
+    [Fact]
+    public void BuiltInTemplateStoresTheValidRowsAndShowsTheBadOne()
+    {
+        FreshDatabase();
+        string file = Workbook(StandardRow("A1", "1"), StandardRow("A2", "x"), StandardRow("A3", "2"));
+        Modals modals = Import("rbStandardTemplate", "Standard", file, false);
+
+        Assert.Equal(2L, Scalar("select count(*) from ec_core_orderinfo where tx_logistic_id in ('A1', 'A3') and sale_name = '张三' and buy_prov = '北京市'"));
+        Assert.IsType<StandardImportResultFrm>(Assert.Single(modals.Forms));
+        var bad = Assert.Single(modals.Rows);
+        Assert.Equal(3, bad.RowNo);
+        Assert.Equal("数量必须是整数", bad.ErrorMessage);
+        Assert.Equal("Standard", Scalar("select value from memory where name = 'importTemplate'"));
+    }
+
+    [Fact]
+    public void StopOnErrorEndsAtTheFirstBadRowAndIsRememberedForTheNextRun()
+    {
+        FreshDatabase();
+        string file = Workbook(StandardRow("B1", "1"), StandardRow("B1", "1"), StandardRow("B3", "1"));
+        Modals modals = Import("rbWecharBusinessTemplate", "WechatBusiness", file, true);
+
+        Assert.Equal(1L, Scalar("select count(*) from ec_core_orderinfo"));
+        Assert.Equal("物流订单号重复：B1", Assert.Single(modals.Rows).ErrorMessage);
+        ImportOrdersFrm next = new ImportOrdersFrm();
+        next.Show();
+        Assert.True(Get<RadioButton>(next, "rbStopOnError").Checked);
+        Assert.True(Get<RadioButton>(next, "rbWecharBusinessTemplate").Checked);
+        next.Dispose();
+    }
+
+    [Fact]
+    public void ACleanFileOnlyReportsThatAllOrdersWereImported()
+    {
+        FreshDatabase();
+        Modals modals = Import("rbStandardTemplate", "Standard", Workbook(StandardRow("C1", "1")), false);
+        Assert.Equal(new[] { "所有的合法订单已经全部导入！" }, modals.Messages);
+        Assert.Equal(1L, Scalar("select count(*) from ec_core_orderinfo"));
+    }
+}

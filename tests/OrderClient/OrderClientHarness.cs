@@ -1,0 +1,90 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using valbetor.Common;
+using valbetor.DAL;
+
+/// <summary>
+/// Runs the order client's forms in a test: a fresh database (valbetor-tests.db, added as the
+/// "valbetor" connection string), the forms' private controls and handlers, and the modal windows they open,
+/// which are closed and recorded: a message box's text, or another dialog with its grid rows.
+/// </summary>
+static class OrderClientHarness
+{
+    public static readonly string Output = Path.GetDirectoryName(typeof(OrderClientHarness).Assembly.Location);
+
+    public static void FreshDatabase()
+    {
+        ConnectionStringSettingsCollection settings = ConfigurationManager.ConnectionStrings;
+        if (settings["valbetor"] == null)
+        {
+            for (Type type = settings.GetType(); type != null; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(bool) && f.Name.ToLower().Contains("readonly")))
+                {
+                    field.SetValue(settings, false);
+                }
+            }
+            settings.Add(new ConnectionStringSettings("valbetor", "Data Source=valbetor-tests.db"));
+        }
+        File.Delete(Path.Combine(Environment.CurrentDirectory, "valbetor-tests.db"));
+        SQLiteHelper.EnsureDatabase(ConnStrHelper.getConnStr());
+        CacheManager.cache.Remove("excelImportConfigs");
+        File.Copy(Path.Combine(Output, "custom_ExcelImportConfig.empty.xml"), Path.Combine(Output, "custom_ExcelImportConfig.xml"), true);
+    }
+
+    public static T Get<T>(object owner, string field)
+    {
+        return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    public static void Call(object owner, string method, params object[] args)
+    {
+        MethodInfo info = owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance);
+        info.Invoke(owner, args.Length == 0 ? new object[] { null, EventArgs.Empty } : args);
+    }
+
+    public static object Scalar(string sql)
+    {
+        return SQLiteHelper.ExecuteScalar(ConnStrHelper.getConnStr(), new System.Data.SQLite.SQLiteCommand(sql));
+    }
+
+    /// <summary>Runs the action; each modal window it opens is closed, its text or grid rows recorded, after onOpen has had it.</summary>
+    public static Modals Run(Action action, Action<Form> onOpen = null)
+    {
+        Modals modals = new Modals();
+        HashSet<Form> known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        using (Timer timer = new Timer { Interval = 50 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !known.Contains(f)).ToList())
+                {
+                    known.Add(form);
+                    string text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string;
+                    if (text != null) modals.Messages.Add(text);
+                    else modals.Forms.Add(form);
+                    onOpen?.Invoke(form);
+                    DataGridView grid = form.Controls.Find("dgvImportResultWechatBusinessAnalyze", true).FirstOrDefault() as DataGridView;
+                    if (grid != null) modals.Rows.AddRange(((IList)grid.DataSource).Cast<valbetor.BLL.Dto.CustomTemplate>());
+                    form.Close();
+                }
+            };
+            timer.Start();
+            action();
+        }
+        return modals;
+    }
+
+    public class Modals
+    {
+        public readonly List<string> Messages = new List<string>();
+        public readonly List<Form> Forms = new List<Form>();
+        public readonly List<valbetor.BLL.Dto.CustomTemplate> Rows = new List<valbetor.BLL.Dto.CustomTemplate>();
+    }
+}
