@@ -13,7 +13,7 @@ public class ImportOrdersTests
     private static readonly string[] Sender = { "张三", "广东省", "广州市", "天河区", "天河路1号", "13800000001", "" };
 
     /// <summary>An .xlsx with a header row and the given rows.</summary>
-    private static string Workbook(params string[][] rows)
+    internal static string Workbook(params string[][] rows)
     {
         string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
         XSSFWorkbook book = new XSSFWorkbook();
@@ -34,7 +34,7 @@ public class ImportOrdersTests
         return new[] { id }.Concat(Sender).Concat(new[] { "李四", "北京市", "北京市", "海淀区", "中关村1号", "13900000002", "", "书", quantity, "0", "0", "" }).ToArray();
     }
 
-    private static Modals Import(string templateFamily, string template, string file, bool stopOnError)
+    internal static Modals Import(string templateFamily, string template, string file, bool stopOnError)
     {
         ImportOrdersFrm form = new ImportOrdersFrm();
         form.Show();

@@ -20,6 +20,10 @@ static class OrderClientHarness
 
     public static void FreshDatabase()
     {
+        // The forms join the base directory and a file name directly, as the program's own
+        // directory ends in a separator; the test domain's does not until it is given one.
+        AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+        if (!setup.ApplicationBase.EndsWith("/")) setup.ApplicationBase += "/";
         ConnectionStringSettingsCollection settings = ConfigurationManager.ConnectionStrings;
         if (settings["valbetor"] == null)
         {
