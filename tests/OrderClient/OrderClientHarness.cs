@@ -27,19 +27,32 @@ static class OrderClientHarness
         ConnectionStringSettingsCollection settings = ConfigurationManager.ConnectionStrings;
         if (settings["valbetor"] == null)
         {
-            for (Type type = settings.GetType(); type != null; type = type.BaseType)
-            {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(bool) && f.Name.ToLower().Contains("readonly")))
-                {
-                    field.SetValue(settings, false);
-                }
-            }
+            Writable(settings);
             settings.Add(new ConnectionStringSettings("valbetor", "Data Source=valbetor-tests.db"));
         }
         File.Delete(Path.Combine(Environment.CurrentDirectory, "valbetor-tests.db"));
         SQLiteHelper.EnsureDatabase(ConnStrHelper.getConnStr());
         CacheManager.cache.Remove("excelImportConfigs");
         File.Copy(Path.Combine(Output, "custom_ExcelImportConfig.empty.xml"), Path.Combine(Output, "custom_ExcelImportConfig.xml"), true);
+    }
+
+    /// <summary>Sets an App.config appSetting for this test run.</summary>
+    public static void SetSetting(string key, string value)
+    {
+        Writable(ConfigurationManager.AppSettings);
+        ConfigurationManager.AppSettings.Set(key, value);
+    }
+
+    /// <summary>Clears the read-only flags of a configuration collection.</summary>
+    private static void Writable(object collection)
+    {
+        for (Type type = collection.GetType(); type != null; type = type.BaseType)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(bool) && f.Name.ToLower().Contains("readonly")))
+            {
+                field.SetValue(collection, false);
+            }
+        }
     }
 
     public static T Get<T>(object owner, string field)
