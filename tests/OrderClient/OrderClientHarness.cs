@@ -46,12 +46,9 @@ static class OrderClientHarness
     /// <summary>Clears the read-only flags of a configuration collection.</summary>
     private static void Writable(object collection)
     {
-        for (Type type = collection.GetType(); type != null; type = type.BaseType)
+        foreach (FieldInfo field in Fields(collection).Where(f => f.FieldType == typeof(bool) && f.Name.ToLower().Contains("readonly")))
         {
-            foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(bool) && f.Name.ToLower().Contains("readonly")))
-            {
-                field.SetValue(collection, false);
-            }
+            field.SetValue(collection, false);
         }
     }
 
@@ -96,6 +93,26 @@ static class OrderClientHarness
             action();
         }
         return modals;
+    }
+
+    /// <summary>An onOpen action that answers a save-file dialog with the path.</summary>
+    public static Action<Form> SaveAs(string path)
+    {
+        return opened =>
+        {
+            FileDialog dialog = Fields(opened).Select(f => f.GetValue(opened)).OfType<FileDialog>().FirstOrDefault();
+            if (dialog == null) return;
+            ((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+        };
+    }
+
+    private static IEnumerable<FieldInfo> Fields(object owner)
+    {
+        for (Type type = owner.GetType(); type != null; type = type.BaseType)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) yield return field;
+        }
     }
 
     public class Modals

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using valbetor;
@@ -49,18 +48,11 @@ public class OrderListTests
         Get<DateTimePicker>(form, "dateStartTimePicker").Value = DateTime.Now.AddDays(-1);
         Get<DateTimePicker>(form, "dateEndTimePicker").Value = DateTime.Now.AddDays(1);
         Get<ComboBox>(form, "cmbExportType").Text = "已打印";
-        SaveFileDialog dialog = Get<SaveFileDialog>(form, "saveFileDialogExcel");
         foreach (string layout in new[] { "圆通标准模板", "当当模板", "管易模板" })
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
             Get<ComboBox>(form, "cmbSelectTemplate").Text = layout;
-            Modals modals = Run(() => Call(form, "btnExportFile_Click"), opened =>
-            {
-                if (opened.GetType().Name != "DialogForm") return;
-                Control fileName = (Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                fileName.Text = path;
-                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-            });
+            Modals modals = Run(() => Call(form, "btnExportFile_Click"), SaveAs(path));
             Assert.Equal(new[] { "数据导出成功" }, modals.Messages);
             using (FileStream stream = File.OpenRead(path))
             {
