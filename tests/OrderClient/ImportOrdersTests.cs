@@ -34,13 +34,14 @@ public class ImportOrdersTests
         return new[] { id }.Concat(Sender).Concat(new[] { "李四", "北京市", "北京市", "海淀区", "中关村1号", "13900000002", "", "书", quantity, "0", "0", "" }).ToArray();
     }
 
-    internal static Modals Import(string templateFamily, string template, string file, bool stopOnError)
+    internal static Modals Import(string templateFamily, string template, string file, bool stopOnError, string fileType = "rbExcelType")
     {
         ImportOrdersFrm form = new ImportOrdersFrm();
         form.Show();
         Get<RadioButton>(form, templateFamily).Checked = true;
         Get<ComboBox>(form, "cmbTempTypes").SelectedValue = template;
         Get<TextBox>(form, "txtBasicInfoPath").Text = file;
+        Get<RadioButton>(form, fileType).Checked = true;
         Get<RadioButton>(form, stopOnError ? "rbStopOnError" : "rbImportOnError").Checked = true;
         Modals modals = Run(() => Call(form, "btnImportFile_Click"));
         form.Dispose();
@@ -79,11 +80,31 @@ public class ImportOrdersTests
     }
 
     [Fact]
-    public void ACleanFileOnlyReportsThatAllOrdersWereImported()
+    public void ACleanCsvFileOnlyReportsThatAllOrdersWereImported()
     {
         FreshDatabase();
-        Modals modals = Import("rbStandardTemplate", "Standard", Workbook(StandardRow("C1", "1")), false);
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+        string[] row = StandardRow("C1", "1");
+        row[row.Length - 1] = "\"轻放, 勿压\"";
+        File.WriteAllLines(file, new[] { "header", string.Join(",", row) });
+        Modals modals = Import("rbStandardTemplate", "Standard", file, false, "rbCsvType");
         Assert.Equal(new[] { "所有的合法订单已经全部导入！" }, modals.Messages);
-        Assert.Equal(1L, Scalar("select count(*) from ec_core_orderinfo"));
+        Assert.Equal("轻放, 勿压", Scalar("select remark from ec_core_orderinfo where tx_logistic_id = 'C1'"));
+    }
+
+    [Fact]
+    public void AnalyzeTemplateSplitsTheFullAddressAndTakesTheDefaultSender()
+    {
+        FreshDatabase();
+        string[] goods = { "书", "1", "0", "0", "" };
+        string file = Workbook(new[] { "E1", "李四", "北京市海淀区中关村1号", "13900000002", "" }.Concat(goods).ToArray(),
+            new[] { "E2", "王五", "火星某地", "13900000003", "" }.Concat(goods).ToArray());
+        Assert.Equal(new[] { "请先在地址簿中设置默认发件人" }, Import("rbWecharBusinessTemplate", "WechatBusinessAnalyzeSenderDefault", file, false).Messages);
+
+        new valbetor.BLL.Biz.Impl.AddressBookBizImpl().Insert(new valbetor.Model.SenderAddress { UserName = "张三", Prov = "广东省", City = "广州市", District = "天河区", DetailAddress = "天河路1号", Mobile = "13800000001", IsDefaultAddress = "是" });
+        Modals modals = Import("rbWecharBusinessTemplate", "WechatBusinessAnalyzeSenderDefault", file, false);
+        Assert.IsType<WechatBusinessAnalyzeImportResultFrm>(Assert.Single(modals.Forms));
+        Assert.Equal("收件人全地址无法解析出省市区：火星某地", Assert.Single(modals.Rows).ErrorMessage);
+        Assert.Equal(1L, Scalar("select count(*) from ec_core_orderinfo where tx_logistic_id = 'E1' and sale_name = '张三' and sale_district = '天河区' and buy_prov = '北京市' and buy_city = '北京市' and buy_district = '海淀区' and buy_address = '中关村1号'"));
     }
 }
