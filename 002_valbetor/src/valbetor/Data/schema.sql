@@ -147,3 +147,12 @@ create table if not exists ei_port_route (
     code text, product_code text, io_type text,
     og_province text, og_city text, og_district text, og_street text
 );
+
+-- Blank waybill numbers pulled in batches (sequence), until used and printed.
+create table if not exists zebra_surfacebill (
+    waybill_no text primary key,
+    customer_code text,
+    is_use integer, is_print integer,
+    sequence text,
+    update_time text
+);
