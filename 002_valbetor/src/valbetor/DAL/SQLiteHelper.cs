@@ -40,6 +40,16 @@ namespace valbetor.DAL
             }
         }
 
+        public static int ExecuteNonQuery(string connStr, SQLiteCommand cmd)
+        {
+            using (SQLiteConnection conn = new SQLiteConnection(connStr))
+            {
+                conn.Open();
+                cmd.Connection = conn;
+                return cmd.ExecuteNonQuery();
+            }
+        }
+
         public static object ExecuteScalar(string connStr, SQLiteCommand cmd)
         {
             using (SQLiteConnection conn = new SQLiteConnection(connStr))

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.SQLite;
 using valbetor.Common;
 using valbetor.DAL;
@@ -27,6 +28,17 @@ namespace valbetor.BLL.Biz.Impl
             return Execute("update " + table + " set user_name = @userName, prov = @prov, city = @city, district = @district, detail_address = @detailAddress, mobile = @mobile, telephone = @telephone, is_default_address = @isDefault where id = @id", address);
         }
 
+        /// <summary>The newest entry marked default ("是"), or null when there is none.</summary>
+        public AddressInfo GetDefaultEntry()
+        {
+            SQLiteCommand cmd = new SQLiteCommand("select user_name, prov, city, district, detail_address, mobile, telephone from " + table + " where is_default_address = @isDefault order by id desc limit 1");
+            cmd.Parameters.AddWithValue("@isDefault", "是");
+            DataTable rows = SQLiteHelper.ExecuteDataSet(ConnStrHelper.getConnStr(), cmd).Tables[0];
+            if (rows.Rows.Count == 0) return null;
+            DataRow row = rows.Rows[0];
+            return new AddressInfo { UserName = row[0] as string, Prov = row[1] as string, City = row[2] as string, District = row[3] as string, DetailAddress = row[4] as string, Mobile = row[5] as string, Telephone = row[6] as string };
+        }
+
         protected object Scalar(string sql, string name, object value)
         {
             SQLiteCommand cmd = new SQLiteCommand(sql.Replace("{table}", table));
@@ -38,21 +50,17 @@ namespace valbetor.BLL.Biz.Impl
         {
             try
             {
-                using (SQLiteConnection conn = new SQLiteConnection(ConnStrHelper.getConnStr()))
-                using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
-                {
-                    cmd.Parameters.AddWithValue("@id", address.Id);
-                    cmd.Parameters.AddWithValue("@userName", address.UserName);
-                    cmd.Parameters.AddWithValue("@prov", address.Prov);
-                    cmd.Parameters.AddWithValue("@city", address.City);
-                    cmd.Parameters.AddWithValue("@district", address.District);
-                    cmd.Parameters.AddWithValue("@detailAddress", address.DetailAddress);
-                    cmd.Parameters.AddWithValue("@mobile", address.Mobile);
-                    cmd.Parameters.AddWithValue("@telephone", address.Telephone);
-                    cmd.Parameters.AddWithValue("@isDefault", address.IsDefaultAddress);
-                    conn.Open();
-                    return cmd.ExecuteNonQuery() == 1;
-                }
+                SQLiteCommand cmd = new SQLiteCommand(sql);
+                cmd.Parameters.AddWithValue("@id", address.Id);
+                cmd.Parameters.AddWithValue("@userName", address.UserName);
+                cmd.Parameters.AddWithValue("@prov", address.Prov);
+                cmd.Parameters.AddWithValue("@city", address.City);
+                cmd.Parameters.AddWithValue("@district", address.District);
+                cmd.Parameters.AddWithValue("@detailAddress", address.DetailAddress);
+                cmd.Parameters.AddWithValue("@mobile", address.Mobile);
+                cmd.Parameters.AddWithValue("@telephone", address.Telephone);
+                cmd.Parameters.AddWithValue("@isDefault", address.IsDefaultAddress);
+                return SQLiteHelper.ExecuteNonQuery(ConnStrHelper.getConnStr(), cmd) == 1;
             }
             catch (Exception ex)
             {

@@ -42,52 +42,57 @@ namespace valbetor.BLL.Biz.Impl
             }
             bool stopOnError = (bool)dicParam["stopOnError"];
             string userName = (string)dicParam["userName"];
-            AddressInfo sender = Flag(dicParam, "sendDefault", config.SendDefault) ? GetDefaultAddress("address_book", "发件人") : null;
-            AddressInfo receiver = Flag(dicParam, "receiveDefault", config.ReceiveDefault) ? GetDefaultAddress("buy_address_book", "收件人") : null;
+            AddressInfo sender = Flag(dicParam, "sendDefault", config.SendDefault) ? DefaultAddress(new AddressBookBizImpl(), "发件人") : null;
+            AddressInfo receiver = Flag(dicParam, "receiveDefault", config.ReceiveDefault) ? DefaultAddress(new BuyAddressBookBizImpl(), "收件人") : null;
 
             List<object> errors = new List<object>();
             List<View_OrderInfo> orders = new List<View_OrderInfo>();
             HashSet<string> ids = new HashSet<string>();
             int id = orderInfoBiz.GetMaxId();
-            for (int i = 0; i < rows.Count; i++)
+            using (SQLiteConnection conn = new SQLiteConnection(ConnStrHelper.getConnStr()))
+            using (SQLiteCommand bigpenCmd = new SQLiteCommand(conn))
             {
-                if (Array.TrueForAll(rows[i], string.IsNullOrWhiteSpace)) continue;
-                T order = new T { RowNo = config.StartRow + i + 1 };
-                string error = Fill(order, rows[i], config.Columns);
-                if (error == null && sender != null)
+                conn.Open();
+                for (int i = 0; i < rows.Count; i++)
                 {
-                    SetAddress(order, sender, "Sale_name", "SaleProv", "SaleCity", "SaleDistrict", "Sale_address", "Sale_mobile", "Sale_telphone");
+                    if (Array.TrueForAll(rows[i], string.IsNullOrWhiteSpace)) continue;
+                    T order = new T { RowNo = config.StartRow + i + 1 };
+                    string error = Fill(order, rows[i], config.Columns);
+                    if (error == null && sender != null)
+                    {
+                        SetAddress(order, sender, "Sale_name", "SaleProv", "SaleCity", "SaleDistrict", "Sale_address", "Sale_mobile", "Sale_telphone");
+                    }
+                    if (error == null && receiver != null)
+                    {
+                        SetAddress(order, receiver, "Buy_name", "Buy_prov", "Buy_city", "Buy_district", "Buy_address", "Buy_mobile", "Buy_telphone");
+                    }
+                    if (error == null && !string.IsNullOrWhiteSpace(order.Sale_addressAll))
+                    {
+                        error = Analyze(order, order.Sale_addressAll, "发件人全地址", "SaleProv", "SaleCity", "SaleDistrict", "Sale_address");
+                    }
+                    if (error == null && !string.IsNullOrWhiteSpace(order.Buy_addressAll))
+                    {
+                        error = Analyze(order, order.Buy_addressAll, "收件人全地址", "Buy_prov", "Buy_city", "Buy_district", "Buy_address");
+                    }
+                    if (error == null && !string.IsNullOrEmpty(order.Tx_logistic_id) && (!ids.Add(order.Tx_logistic_id) || orderInfoBiz.GetCountByTxlogisticId(order.Tx_logistic_id) > 0))
+                    {
+                        error = config.IdFieldName + "重复：" + order.Tx_logistic_id;
+                    }
+                    if (error != null)
+                    {
+                        order.ErrorMessage = error;
+                        errors.Add(order);
+                        if (stopOnError) break;
+                        continue;
+                    }
+                    order.ID = ++id;
+                    if (string.IsNullOrEmpty(order.Tx_logistic_id)) order.Tx_logistic_id = "LP" + DateTime.Now.ToString("yyyyMMddHHmmss") + order.ID;
+                    order.Customer_id = userName;
+                    order.Client_id = userName;
+                    order.OrderType = (int)dicParam["orderType"];
+                    order.Big_pen = printRegionBiz.GetBigpen(bigpenCmd, order.Buy_prov, order.Buy_city, order.Buy_district);
+                    orders.Add(order);
                 }
-                if (error == null && receiver != null)
-                {
-                    SetAddress(order, receiver, "Buy_name", "Buy_prov", "Buy_city", "Buy_district", "Buy_address", "Buy_mobile", "Buy_telphone");
-                }
-                if (error == null && !string.IsNullOrWhiteSpace(order.Sale_addressAll))
-                {
-                    error = Analyze(order, order.Sale_addressAll, "发件人全地址", "SaleProv", "SaleCity", "SaleDistrict", "Sale_address");
-                }
-                if (error == null && !string.IsNullOrWhiteSpace(order.Buy_addressAll))
-                {
-                    error = Analyze(order, order.Buy_addressAll, "收件人全地址", "Buy_prov", "Buy_city", "Buy_district", "Buy_address");
-                }
-                if (error == null && !string.IsNullOrEmpty(order.Tx_logistic_id) && (!ids.Add(order.Tx_logistic_id) || orderInfoBiz.GetCountByTxlogisticId(order.Tx_logistic_id) > 0))
-                {
-                    error = config.IdFieldName + "重复：" + order.Tx_logistic_id;
-                }
-                if (error != null)
-                {
-                    order.ErrorMessage = error;
-                    errors.Add(order);
-                    if (stopOnError) break;
-                    continue;
-                }
-                order.ID = ++id;
-                if (string.IsNullOrEmpty(order.Tx_logistic_id)) order.Tx_logistic_id = "LP" + DateTime.Now.ToString("yyyyMMddHHmmss") + order.ID;
-                order.Customer_id = userName;
-                order.Client_id = userName;
-                order.OrderType = (int)dicParam["orderType"];
-                order.Big_pen = GetBigpen(order);
-                orders.Add(order);
             }
             orderInfoBiz.BatchInsertOrderInfos(orders);
             return errors;
@@ -133,7 +138,11 @@ namespace valbetor.BLL.Biz.Impl
 
         private static void SetAddress(T order, AddressInfo address, params string[] fields)
         {
-            string[] values = { address.UserName, address.Prov, address.City, address.District, address.DetailAddress, address.Mobile, address.Telephone };
+            SetFields(order, fields, address.UserName, address.Prov, address.City, address.District, address.DetailAddress, address.Mobile, address.Telephone);
+        }
+
+        private static void SetFields(T order, string[] fields, params string[] values)
+        {
             for (int i = 0; i < fields.Length; i++)
             {
                 typeof(T).GetProperty(fields[i]).SetValue(order, values[i], null);
@@ -161,35 +170,18 @@ namespace valbetor.BLL.Biz.Impl
                 parts[layer] = found.AreaName;
                 candidates = gbRegionBiz.GetChildren(found.Code);
             }
-            string[] values = { parts[0], parts[1], parts[2], rest.Trim() };
-            for (int i = 0; i < fields.Length; i++)
-            {
-                typeof(T).GetProperty(fields[i]).SetValue(order, values[i], null);
-            }
+            SetFields(order, fields, parts[0], parts[1], parts[2], rest.Trim());
             return null;
         }
 
-        private static AddressInfo GetDefaultAddress(string table, string name)
+        private static AddressInfo DefaultAddress(AddressBookStore store, string name)
         {
-            SQLiteCommand cmd = new SQLiteCommand("select user_name, prov, city, district, detail_address, mobile, telephone from " + table + " where is_default_address = @isDefault order by id desc limit 1");
-            cmd.Parameters.AddWithValue("@isDefault", "是");
-            System.Data.DataTable table1 = SQLiteHelper.ExecuteDataSet(ConnStrHelper.getConnStr(), cmd).Tables[0];
-            if (table1.Rows.Count == 0)
+            AddressInfo address = store.GetDefaultEntry();
+            if (address == null)
             {
                 throw new BusinessException("请先在地址簿中设置默认" + name, null);
             }
-            System.Data.DataRow row = table1.Rows[0];
-            return new AddressInfo { UserName = row[0] as string, Prov = row[1] as string, City = row[2] as string, District = row[3] as string, DetailAddress = row[4] as string, Mobile = row[5] as string, Telephone = row[6] as string };
-        }
-
-        private string GetBigpen(T order)
-        {
-            using (SQLiteConnection conn = new SQLiteConnection(ConnStrHelper.getConnStr()))
-            using (SQLiteCommand cmd = new SQLiteCommand(conn))
-            {
-                conn.Open();
-                return printRegionBiz.GetBigpen(cmd, order.Buy_prov, order.Buy_city, order.Buy_district);
-            }
+            return address;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace valbetor.BLL.Biz.Impl
             SQLiteCommand cmd = new SQLiteCommand("insert or replace into customer_config (customer_code, config_data) values (@code, @data)");
             cmd.Parameters.AddWithValue("@code", config.CustomerCode);
             cmd.Parameters.AddWithValue("@data", config.ConfigData);
-            SQLiteHelper.ExecuteScalar(ConnStrHelper.getConnStr(), cmd);
+            SQLiteHelper.ExecuteNonQuery(ConnStrHelper.getConnStr(), cmd);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace valbetor.BLL.Biz.Impl
             SQLiteCommand cmd = new SQLiteCommand("insert or replace into memory (name, value) values (@name, @value)");
             cmd.Parameters.AddWithValue("@name", name);
             cmd.Parameters.AddWithValue("@value", value);
-            SQLiteHelper.ExecuteScalar(ConnStrHelper.getConnStr(), cmd);
+            SQLiteHelper.ExecuteNonQuery(ConnStrHelper.getConnStr(), cmd);
         }
     }
 

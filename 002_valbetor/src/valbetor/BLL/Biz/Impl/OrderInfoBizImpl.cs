@@ -35,7 +35,7 @@ namespace valbetor.BLL.Biz.Impl
             cmd.Parameters.AddWithValue("@orderType", orderType);
             cmd.Parameters.AddWithValue("@now", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             cmd.Parameters.AddWithValue("@txLogisticId", txLogisticId);
-            SQLiteHelper.ExecuteScalar(ConnStrHelper.getConnStr(), cmd);
+            SQLiteHelper.ExecuteNonQuery(ConnStrHelper.getConnStr(), cmd);
         }
 
         public void Insert(View_OrderInfo info, string clientId)
@@ -120,7 +120,7 @@ namespace valbetor.BLL.Biz.Impl
                 SQLiteCommand cmd = new SQLiteCommand("update ec_core_orderinfo set big_pen = @bigPen where id = @id");
                 cmd.Parameters.AddWithValue("@bigPen", info.Big_pen);
                 cmd.Parameters.AddWithValue("@id", info.ID);
-                SQLiteHelper.ExecuteScalar(ConnStrHelper.getConnStr(), cmd);
+                SQLiteHelper.ExecuteNonQuery(ConnStrHelper.getConnStr(), cmd);
             }
             catch (Exception ex)
             {

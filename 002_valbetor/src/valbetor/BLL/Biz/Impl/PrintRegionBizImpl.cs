@@ -68,17 +68,13 @@ namespace valbetor.BLL.Biz.Impl
         {
             try
             {
-                using (SQLiteConnection conn = new SQLiteConnection(ConnStrHelper.getConnStr()))
-                using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
-                {
-                    cmd.Parameters.AddWithValue("@id", info.Id);
-                    cmd.Parameters.AddWithValue("@title", info.TitleName);
-                    cmd.Parameters.AddWithValue("@prov", info.Prov);
-                    cmd.Parameters.AddWithValue("@city", info.City);
-                    cmd.Parameters.AddWithValue("@district", info.District);
-                    conn.Open();
-                    return cmd.ExecuteNonQuery();
-                }
+                SQLiteCommand cmd = new SQLiteCommand(sql);
+                cmd.Parameters.AddWithValue("@id", info.Id);
+                cmd.Parameters.AddWithValue("@title", info.TitleName);
+                cmd.Parameters.AddWithValue("@prov", info.Prov);
+                cmd.Parameters.AddWithValue("@city", info.City);
+                cmd.Parameters.AddWithValue("@district", info.District);
+                return SQLiteHelper.ExecuteNonQuery(ConnStrHelper.getConnStr(), cmd);
             }
             catch (Exception ex)
             {
