@@ -11,8 +11,6 @@ using valbetor.Common;
 using valbetor.ExtModel;
 using valbetor.BLL.Biz;
 using valbetor.BLL.Biz.Impl;
-using valbetor.DAL.Dao;
-using valbetor.DAL.Dao.Impl;
 using valbetor.Model;
 using System;
 using System.Configuration;

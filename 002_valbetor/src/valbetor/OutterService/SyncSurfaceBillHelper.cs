@@ -7,8 +7,6 @@
  * customerId first, and FormatDateTime supplies each row's update time.
  */
 using valbetor.Common;
-using valbetor.DAL.Dao;
-using valbetor.DAL.Dao.Impl;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
