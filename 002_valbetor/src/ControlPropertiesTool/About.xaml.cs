@@ -4,6 +4,7 @@ using System.Windows;
 using ControlPropertiesTool.CustomControls;
 using ControlPropertiesTool.Utils;
 using Custom.PowerToolApi;
+using VALBETOR.CustomControls;
 
 namespace ControlPropertiesTool
 {

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using ControlPropertiesTool.Utils;
+using VALBETOR.Utils;
 
 namespace ControlPropertiesTool
 {

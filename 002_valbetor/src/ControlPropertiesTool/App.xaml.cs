@@ -10,6 +10,9 @@ namespace ControlPropertiesTool
     {
         private bool _contentLoaded;
 
+        /// <summary>The font family a new text element starts with.</summary>
+        internal static string deffont = "Arial";
+
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
         public void InitializeComponent()
         {
@@ -28,7 +31,7 @@ namespace ControlPropertiesTool
         {
             // Shared resources are prepared before the App instance exists, so anything the window
             // or XAML reads is already set up.
-            ControlPropertiesTool.Utils.SimpleHAlignementConverter.InitializeResources();
+            VALBETOR.Utils.SimpleHAlignementConverter.InitializeResources();
             ControlPropertiesTool.App app = new ControlPropertiesTool.App();
             // Must run before Run so the startup URI and loaded XAML are in place; the
             // _contentLoaded flag makes repeated calls do nothing.

@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Input;
 using ControlPropertiesTool.Utils;
+using VALBETOR.Utils;
 
 namespace ControlPropertiesTool
 {

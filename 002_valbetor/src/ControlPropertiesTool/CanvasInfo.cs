@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using ControlPropertiesTool.CustomControls;
 using ControlPropertiesTool.Utils;
 using System.Xml;
+using VALBETOR.CustomControls;
 
 namespace ControlPropertiesTool
 {

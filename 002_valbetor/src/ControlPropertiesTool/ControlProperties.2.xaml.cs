@@ -12,8 +12,11 @@ using System.Drawing.Printing;
 
 using System.Xml.Serialization;
 using App.UndoHistory;
+using ControlPropertiesTool;
+using VALBETOR.CustomControls;
+using VALBETOR.Utils;
 
-namespace ControlPropertiesTool
+namespace VALBETOR
 {
     /// <summary>
     /// Interaction logic for ControlProperties.xaml

@@ -3,7 +3,9 @@ using System.Windows.Controls;
 using System.Windows.Shapes;
 using ControlPropertiesTool.CustomControls;
 using ControlPropertiesTool.Utils;
-namespace ControlPropertiesTool
+using ControlPropertiesTool;
+using VALBETOR.Utils;
+namespace VALBETOR
 {
 	/// <summary>
 	/// Interaction logic for ControlProperties.xaml

@@ -10,8 +10,11 @@ using ControlPropertiesTool.Utils;
 using ControlPropertiesTool.CustomControls;
 using App.UndoHistory;
 using System.Windows.Markup;
+using ControlPropertiesTool;
+using VALBETOR.CustomControls;
+using VALBETOR.Utils;
 
-namespace ControlPropertiesTool
+namespace VALBETOR
 {
     public partial class ControlProperties : UserControl, IComponentConnector
     {
@@ -205,7 +208,7 @@ namespace ControlPropertiesTool
             {
                 if ((sender as TextBox).Text != (this.selectedControl as XTextBox).FontFamily.ToString())
                 {
-                    UndoManager.RecordChange(this.selectedControl, this.selectedControl.GetType(), ExportTo.GetResourceString(null, typeof(App), 0, 1863427496));
+                    UndoManager.RecordChange(this.selectedControl, this.selectedControl.GetType(), ExportTo.GetResourceString(null, typeof(ControlPropertiesTool.App), 0, 1863427496));
                 }
             }
         }

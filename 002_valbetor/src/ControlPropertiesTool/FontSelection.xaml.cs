@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+using VALBETOR;
 namespace ControlPropertiesTool {
     using System;
     using System.Collections.Generic;

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using VALBETOR;
 namespace ControlPropertiesTool
 {
     /// <summary>
@@ -136,5 +137,18 @@ namespace ControlPropertiesTool
             pageImage.VerticalAlignment = VerticalAlignment.Center;
             pageImage.HorizontalAlignment = HorizontalAlignment.Center;
         }
-    }
+
+        /// <summary>The two corner handles of a resizing adorner and the alignment saved while one is dragged.</summary>
+        internal sealed class ResizeState
+        {
+            internal System.Windows.Controls.Primitives.Thumb NE;
+            internal System.Windows.Controls.Primitives.Thumb SE;
+            internal HorizontalAlignment SavedHorizontalAlignment;
+        }
+
+        internal sealed class AngleHolder
+        {
+            internal int Angle;
+        }
+}
 }

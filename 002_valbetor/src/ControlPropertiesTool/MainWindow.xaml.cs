@@ -10,6 +10,8 @@ using ControlPropertiesTool.CustomControls;
 using Microsoft.Win32;
 using System.ComponentModel;
 using App.UndoHistory;
+using VALBETOR;
+using Canvas = VALBETOR.Canvas;
 
 namespace ControlPropertiesTool
 {

@@ -3,12 +3,12 @@ using System.Drawing.Printing;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using VALBETOR;
 
 namespace ControlPropertiesTool
 {
     using System.Security;
     using System.Text.RegularExpressions;
-    using ControlPropertiesTool.Print;
     using ControlPropertiesTool.Utils;
 
     public partial class PrintSettingsForm : Window

@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 
-namespace ControlPropertiesTool {
+using ControlPropertiesTool;
+namespace VALBETOR {
     using System;
     using System.CodeDom.Compiler;
     using System.Collections.Generic;
@@ -22,7 +23,7 @@ namespace ControlPropertiesTool {
         /// Only a selected barcode element is handled; any other selection returns without change.
         /// </summary>
         private void EditBarcodeOptions(object sender, RoutedEventArgs e) {
-            ControlPropertiesTool.CustomControls.IXControl control = this.selectedControl as ControlPropertiesTool.CustomControls.IXControl;
+            VALBETOR.CustomControls.IXControl control = this.selectedControl as VALBETOR.CustomControls.IXControl;
             if (control == null) {
                 return;
             }
@@ -67,8 +68,8 @@ namespace ControlPropertiesTool {
             List<LayoutNode> actions = new List<LayoutNode>();
             // Saved options and position are recorded together as one batch, and only while the
             // check box is ticked.
-            actions.Add(new LayoutNode(this.selectedControl, PageSetup.GetTypeOf<object>(this.selectedControl, 406, 429), ExportTo.GetResourceString(null, typeof(ControlPropertiesTool.Utils.PositioningInfo), 6, 1863427943), barcodeBox.SavedOptions.ShallowCopy(), false));
-            actions.Add(new LayoutNode(this.selectedControl, PageSetup.GetTypeOf<object>(this.selectedControl, 878, 853), ExportTo.GetResourceString(null, typeof(AlignFlagsExt), 3, 1863426754), (this.selectedControl as ControlPropertiesTool.CustomControls.IXControl).SavedPosition, false));
+            actions.Add(new LayoutNode(this.selectedControl, PageSetup.GetTypeOf<object>(this.selectedControl, 406, 429), ExportTo.GetResourceString(null, typeof(VALBETOR.Utils.PositioningInfo), 6, 1863427943), barcodeBox.SavedOptions.ShallowCopy(), false));
+            actions.Add(new LayoutNode(this.selectedControl, PageSetup.GetTypeOf<object>(this.selectedControl, 878, 853), ExportTo.GetResourceString(null, typeof(AlignFlagsExt), 3, 1863426754), (this.selectedControl as VALBETOR.CustomControls.IXControl).SavedPosition, false));
             UndoManager.RecordActions(actions.ToArray());
         }
     }

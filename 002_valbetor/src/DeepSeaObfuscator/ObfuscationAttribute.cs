@@ -61,7 +61,7 @@ namespace DeepSeaObfuscator
 			}
 			// When the key pair does not match, the result is always XLine rather than the runtime
 			// type of value.
-			return typeof(ControlPropertiesTool.CustomControls.XLine);
+			return typeof(VALBETOR.CustomControls.XLine);
 		}
 
 		internal static void SetVisibility<T0>(T0 element, Visibility visibility, short key, char salt) where T0 : UIElement

@@ -10,6 +10,9 @@ using Custom.PowerToolApi;
 using System.Xml;
 using Ionic.Zip;
 using App.UndoHistory;
+using ControlPropertiesTool;
+using ControlPropertiesTool.CustomControls;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR
 {
@@ -603,7 +606,7 @@ namespace VALBETOR
             WriteXml(filename, true, saveResolution);
 
             //Write the params file
-            string proj_filename = Utils.XmlProject.GetParamFileNameFromXml(filename);
+            string proj_filename = ControlPropertiesTool.Utils.XmlProject.GetParamFileNameFromXml(filename);
             WriteParamXml(proj_filename, true, saveResolution);
         }
 
@@ -620,7 +623,7 @@ namespace VALBETOR
             WriteXml(doc_filename, CurrentXmlIsProject);
 
             //Write the params file
-            string proj_filename = Utils.XmlProject.GetParamFileNameFromXml(doc_filename);
+            string proj_filename = ControlPropertiesTool.Utils.XmlProject.GetParamFileNameFromXml(doc_filename);
             WriteParamXml(proj_filename, CurrentXmlIsProject);
 
         }
@@ -660,7 +663,7 @@ namespace VALBETOR
                 string filename = dlg.FileName;
                 string doc_filename;
 
-                Utils.XmlProject xmlPrj = new Utils.XmlProject(filename);
+                ControlPropertiesTool.Utils.XmlProject xmlPrj = new ControlPropertiesTool.Utils.XmlProject(filename);
 
                 // The chosen file may be a project; the layout path actually read comes from
                 // XmlProject, and that path becomes CurrentXmlName.

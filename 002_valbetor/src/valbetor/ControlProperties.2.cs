@@ -9,6 +9,8 @@ using System.Windows.Interop;
 using App.UndoHistory;
 using VALBETOR.CustomControls;
 using VALBETOR.Utils;
+using ControlPropertiesTool;
+using ControlPropertiesTool.Utils;
 
 
 namespace VALBETOR {

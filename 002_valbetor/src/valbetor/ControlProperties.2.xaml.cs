@@ -12,6 +12,8 @@ using System.Windows.Media.Imaging;
 using App.UndoHistory;
 using VALBETOR.CustomControls;
 using VALBETOR.Utils;
+using ControlPropertiesTool;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR
 {

@@ -5,6 +5,9 @@ using System.Windows.Controls.Primitives;
 using App.UndoHistory;
 using VALBETOR.CustomControls;
 using VALBETOR.Utils;
+using ControlPropertiesTool;
+using ControlPropertiesTool.CustomControls;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR
 {

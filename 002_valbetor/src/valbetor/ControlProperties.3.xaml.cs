@@ -5,6 +5,8 @@ using System.Windows.Controls;
 using App.UndoHistory;
 using VALBETOR.CustomControls;
 using VALBETOR.Utils;
+using ControlPropertiesTool;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR
 {
@@ -36,7 +38,7 @@ namespace VALBETOR
 
                 if (hasStarRow)
                 {
-                    WarningAuto app = new VALBETOR.WarningAuto();
+                    WarningAuto app = new ControlPropertiesTool.WarningAuto();
                     app.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     app.ShowDialog();
                 }

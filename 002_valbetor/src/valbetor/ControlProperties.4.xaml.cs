@@ -6,6 +6,9 @@ using System.Windows.Media;
 using VALBETOR.CustomControls;
 using VALBETOR.Utils;
 using App.UndoHistory;
+using ControlPropertiesTool;
+using ControlPropertiesTool.CustomControls;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR
 {

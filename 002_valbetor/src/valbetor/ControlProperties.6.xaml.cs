@@ -6,6 +6,9 @@
 	using System.Windows.Controls;
 	using System.Windows.Input;
 	using System.Windows.Shapes;
+using ControlPropertiesTool;
+using ControlPropertiesTool.CustomControls;
+using ControlPropertiesTool.Utils;
 
 	namespace VALBETOR
 	{

@@ -3,6 +3,7 @@ using VALBETOR.CustomControls;
 using VALBETOR.Utils;
 using System.Windows;
 using System.Windows.Controls;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR
 {

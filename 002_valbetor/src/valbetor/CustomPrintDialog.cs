@@ -8,6 +8,9 @@ using Custom.PowerToolApi;
 using App.UndoHistory;
 using VALBETOR.Utils;
 using VALBETOR.CustomControls;
+using ControlPropertiesTool;
+using ControlPropertiesTool.CustomControls;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR
 {

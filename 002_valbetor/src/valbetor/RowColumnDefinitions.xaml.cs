@@ -9,6 +9,7 @@ using VALBETOR.CustomControls;
 using VALBETOR.Utils;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR
 {

@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using ControlPropertiesTool;
 
 namespace VALBETOR
 {
@@ -55,5 +56,8 @@ namespace VALBETOR
             internal bool IsVisible;
             internal bool IsReady;
         }
-    }
+
+        /// <summary>Only a key of the hidden-string stand-in.</summary>
+        internal sealed class TextEditOptions { }
+}
 }

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Windows;
 using VALBETOR;
 using VALBETOR.Utils;
+using ControlPropertiesTool;
+using ControlPropertiesTool.Utils;
 
 namespace App.UndoHistory
 {

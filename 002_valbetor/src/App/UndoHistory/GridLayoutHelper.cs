@@ -7,6 +7,9 @@ using System.Windows.Media;
 using ControlPropertiesTool;
 using ControlPropertiesTool.CustomControls;
 using ControlPropertiesTool.Utils;
+using VALBETOR;
+using VALBETOR.CustomControls;
+using VALBETOR.Utils;
 
 namespace App.UndoHistory
 {

@@ -9,6 +9,7 @@ using System.Windows.Media.Imaging;
 using System.Xml;
 using Microsoft.Win32;
 using ControlPropertiesTool.Utils;
+using VALBETOR.Utils;
 
 namespace App.UndoHistory
 {
@@ -412,7 +413,7 @@ namespace App.UndoHistory
         [System.Security.SecuritySafeCritical]
         static ZintBarcodeWriter()
         {
-            ControlPropertiesTool.Utils.SimpleHAlignementConverter.InitializeResources();
+            VALBETOR.Utils.SimpleHAlignementConverter.InitializeResources();
         }
 
         [System.Security.SecuritySafeCritical]

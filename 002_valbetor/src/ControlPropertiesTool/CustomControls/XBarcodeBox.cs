@@ -12,6 +12,9 @@ using System.ComponentModel;
 using ControlPropertiesTool.Utils;
 using App.UndoHistory;
 using ControlPropertiesTool;
+using VALBETOR;
+using VALBETOR.CustomControls;
+using VALBETOR.Utils;
 
 namespace ControlPropertiesTool.CustomControls
 {
@@ -843,6 +846,9 @@ namespace ControlPropertiesTool.CustomControls
 			}
 		}
 		#endregion
-	}
+
+		/// <summary>Only a key of the hidden-string stand-in.</summary>
+		internal sealed class MessageBoxState { }
+}
 	//#################################################################################################
 }

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using ControlPropertiesTool.Utils;
+using VALBETOR.Utils;
 namespace ControlPropertiesTool.MyUserControls
 {
     public partial class AliasUserControl : UserControl

@@ -3,6 +3,9 @@ using System.Drawing.Printing;
 using System.Windows;
 using System.Windows.Media;
 using ControlPropertiesTool.CustomControls;
+using VALBETOR;
+using VALBETOR.CustomControls;
+using VALBETOR.Utils;
 
 namespace ControlPropertiesTool.Utils
 {

@@ -10,6 +10,8 @@ using System.Windows.Media;
 using System.Windows.Documents;
 using App.UndoHistory;
 using ControlPropertiesTool.CustomControls;
+using VALBETOR.CustomControls;
+using VALBETOR.Utils;
 
 namespace ControlPropertiesTool.Utils
 {

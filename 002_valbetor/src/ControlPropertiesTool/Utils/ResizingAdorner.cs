@@ -7,6 +7,8 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using ControlPropertiesTool.CustomControls;
 using App.UndoHistory;
+using VALBETOR;
+using VALBETOR.CustomControls;
 
 namespace ControlPropertiesTool.Utils
 {

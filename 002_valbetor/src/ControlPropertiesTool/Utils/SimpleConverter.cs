@@ -1,4 +1,5 @@
 using System;
+using VALBETOR;
 
 namespace ControlPropertiesTool.Utils
 {

@@ -7,6 +7,7 @@ using System;
 using System.Windows.Data;
 using System.Globalization;
 using ControlPropertiesTool.CustomControls;
+using VALBETOR;
 
 namespace ControlPropertiesTool.Utils
 {
@@ -44,5 +45,11 @@ namespace ControlPropertiesTool.Utils
             // One-way only: edits typed in millimetres are never written back.
             return null;
         }
+
+        /// <summary>
+        /// STAND-IN for the obfuscator's hidden-string decoder behind this name: it decodes nothing
+        /// and returns an opaque token made from its keys, never the plain string.
+        /// </summary>
+        internal static string DecodeString(object owner, int length, int key) => HiddenString.Token(key, length);
     }
 }

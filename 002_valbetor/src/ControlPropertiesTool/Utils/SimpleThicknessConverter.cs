@@ -10,6 +10,9 @@ using System.Windows.Input;
 using System.Globalization;
 using System.Xml;
 using ControlPropertiesTool.CustomControls;
+using VALBETOR;
+using VALBETOR.CustomControls;
+using VALBETOR.Utils;
 
 
 namespace ControlPropertiesTool.Utils
@@ -211,5 +214,11 @@ namespace ControlPropertiesTool.Utils
         {
             return control.Content;
         }
-    }
+
+        /// <summary>A text held by value (a field of this type needs no instance).</summary>
+        internal struct TextHolder
+        {
+            internal string Value;
+        }
+}
 }

@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using ControlPropertiesTool.CustomControls;
 using Custom.PowerToolApi;
+using VALBETOR;
 
 namespace ControlPropertiesTool.Utils
 {

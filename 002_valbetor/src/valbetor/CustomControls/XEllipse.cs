@@ -11,6 +11,7 @@ using System.ComponentModel;
 using System.Windows.Media.Imaging;
 using System.Windows.Documents;
 using App.UndoHistory;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR.CustomControls
 {

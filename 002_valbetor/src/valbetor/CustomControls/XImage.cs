@@ -8,11 +8,11 @@ using System.Windows.Media;
 using System.Windows.Documents;
 using System.Windows.Input;
 using VALBETOR.Utils;
-using VALBETOR.Resources;
-using VALBETOR.Classes;
 using System.ComponentModel;
 using System.Windows.Media.Imaging;
 using App.UndoHistory;
+using ControlPropertiesTool.Utils;
+using ControlPropertiesTool;
 
 namespace VALBETOR.CustomControls
 {

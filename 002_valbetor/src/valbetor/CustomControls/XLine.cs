@@ -10,6 +10,8 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using App.UndoHistory;
+using ControlPropertiesTool.Utils;
+using ControlPropertiesTool;
 
 
 namespace VALBETOR.CustomControls
@@ -531,5 +533,13 @@ namespace VALBETOR.CustomControls
             if (handler != null)
                 handler(this, new PropertyChangedEventArgs(info));
         }
-	}
+
+        /// <summary>The handle of a line's resizing adorner, with the margin and alignment saved when a drag starts.</summary>
+        internal sealed class ResizeHandleState
+        {
+            internal System.Windows.Controls.Primitives.Thumb Handle;
+            internal Thickness Margin;
+            internal VerticalAlignment Alignment;
+        }
+}
 }

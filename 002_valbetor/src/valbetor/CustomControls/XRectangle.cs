@@ -10,6 +10,8 @@ using VALBETOR.Utils;
 using App.UndoHistory;
 
 using System.Windows;
+using ControlPropertiesTool.Utils;
+using ControlPropertiesTool;
 namespace VALBETOR.CustomControls
 {
 	public class XRectangle : MyRectangle, IXControl, INotifyPropertyChanged

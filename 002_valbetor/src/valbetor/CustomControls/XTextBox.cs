@@ -10,6 +10,8 @@ using VALBETOR.Utils;
 using VALBETOR.Properties;
 using System.ComponentModel;
 using App.UndoHistory;
+using ControlPropertiesTool;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR.CustomControls
 {
@@ -77,7 +79,7 @@ namespace VALBETOR.CustomControls
             Background = Brushes.Transparent;
             Text = defaultText;
             IsReadOnly = true;
-            FontFamily = new FontFamily(App.deffont);
+            FontFamily = new FontFamily(ControlPropertiesTool.App.deffont);
             Width = 160;
             Height = 80;
             Cursor = Cursors.Arrow;

@@ -11,6 +11,7 @@ using System.Windows.Media;
 using System.Xml;
 using VALBETOR.CustomControls;
 using Custom.PowerToolApi;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR.Utils
 {

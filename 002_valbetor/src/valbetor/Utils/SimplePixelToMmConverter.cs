@@ -9,7 +9,7 @@ using VALBETOR.CustomControls;
 using System.Resources;
 using System.Collections;
 using System.IO;
-using VALBETOR.BarcodeLib;
+using ControlPropertiesTool.Utils;
 namespace VALBETOR.Utils
 {
     /// <summary>

@@ -3,6 +3,8 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Shapes;
+using ControlPropertiesTool;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR.Utils
 {

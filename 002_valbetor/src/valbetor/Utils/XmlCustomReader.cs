@@ -9,6 +9,9 @@ using System.Windows.Media.Imaging;
 using System.Xml;
 using App.UndoHistory;
 using VALBETOR.CustomControls;
+using ControlPropertiesTool;
+using ControlPropertiesTool.CustomControls;
+using ControlPropertiesTool.Utils;
 
 namespace VALBETOR.Utils
 {
@@ -769,7 +772,7 @@ namespace VALBETOR.Utils
 			ElementCache.NextFourthIndex(xRectangle.Name);
 
 			int strokeThickness = Convert.ToInt32(xRectangle.StrokeThickness);
-			strokeThickness = GetIntValue(xmlNode, ExportTo.GetResourceString(null, typeof(VALBETOR.MyUserControls.AliasUserControl), 2, 1863427043), strokeThickness);
+			strokeThickness = GetIntValue(xmlNode, ExportTo.GetResourceString(null, typeof(ControlPropertiesTool.MyUserControls.AliasUserControl), 2, 1863427043), strokeThickness);
 			xRectangle.XAlias.StrokeThicknessAlias = GetAliasValue(xmlNode, ExportTo.GetResourceString(null, typeof(XmlCustomReader), 7, 1863427046), xRectangle.XAlias.StrokeThicknessAlias);
 			xRectangle.StrokeThickness = strokeThickness;
 
@@ -794,10 +797,10 @@ namespace VALBETOR.Utils
 
 			int strokeThickness = Convert.ToInt32(xEllipse.StrokeThickness);
 			strokeThickness = GetIntValue(xmlNode, ExportTo.GetResourceString(null, typeof(BarcodeZintOptions), 7, 1863427046), strokeThickness);
-			xEllipse.XAlias.StrokeThicknessAlias = GetAliasValue(xmlNode, ExportTo.GetResourceString(null, typeof(App), 6, 1863427047), xEllipse.XAlias.StrokeThicknessAlias);
+			xEllipse.XAlias.StrokeThicknessAlias = GetAliasValue(xmlNode, ExportTo.GetResourceString(null, typeof(ControlPropertiesTool.App), 6, 1863427047), xEllipse.XAlias.StrokeThicknessAlias);
 			xEllipse.StrokeThickness = strokeThickness;
 
-			xEllipse.LineStyle = GetIntValue(xmlNode, ExportTo.GetResourceString(null, typeof(VALBETOR.MyUserControls.NumericUpDown), 3, 1863426965), xEllipse.LineStyle);
+			xEllipse.LineStyle = GetIntValue(xmlNode, ExportTo.GetResourceString(null, typeof(ControlPropertiesTool.MyUserControls.NumericUpDown), 3, 1863426965), xEllipse.LineStyle);
 			xEllipse.XAlias.LineStyleAlias = GetAliasValue(xmlNode, ExportTo.GetResourceString(null, typeof(XBarcodeBox.MessageBoxState), 2, 1863426964), xEllipse.XAlias.LineStyleAlias);
 
 			return xEllipse;
@@ -906,7 +909,7 @@ namespace VALBETOR.Utils
 			ElementCache.NextThirdIndex(textBox.Name);
 
 			textBox.Text = GetStringValue(xmlNode, ExportTo.GetResourceString(null, typeof(BarcodeObjType), 4, 1863426997), textBox.Text);
-			textBox.XAlias.TextAlias = GetAliasValue(xmlNode, ExportTo.GetResourceString(null, typeof(App), 1, 1863426992), textBox.XAlias.TextAlias);
+			textBox.XAlias.TextAlias = GetAliasValue(xmlNode, ExportTo.GetResourceString(null, typeof(ControlPropertiesTool.App), 1, 1863426992), textBox.XAlias.TextAlias);
 
 			fontSize = GetIntValue(xmlNode, XmlCustomConst.DecodeString(null, 1034390894, 2), fontSize);
 			textBox.XAlias.FontSizeAlias = GetAliasValue(xmlNode, XmlCustomConst.DecodeString(null, 1034390888, 4), textBox.XAlias.FontSizeAlias);
