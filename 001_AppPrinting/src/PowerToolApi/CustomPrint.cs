@@ -17,6 +17,9 @@ namespace Custom.PowerToolApi
         protected CustomPrintMode printMode = CustomPrintMode.Default;
         protected CustomPrintOrientation orientation = CustomPrintOrientation.Portrait;
         protected string pageSizeName;
+        protected float[] margins = new float[4];
+        protected short copies = 1;
+        protected Quality quality = Quality.NonDraft;
 
         public static string[] GetAvailablePrinters()
         {
@@ -49,6 +52,44 @@ namespace Custom.PowerToolApi
             return CustomXmlPrintResult.CXPR_OK;
         }
 
+        /// <summary>The paper size names of the chosen printer (the default printer when none is chosen).</summary>
+        public string[] GetAvailablePageSizes()
+        {
+            PrinterSettings settings = new PrinterSettings();
+            if (printerName != null) settings.PrinterName = printerName;
+            return settings.IsValid ? settings.PaperSizes.Cast<PaperSize>().Select(size => size.PaperName).ToArray() : new string[0];
+        }
+
+        /// <summary>The page margins in millimetres, used when printing.</summary>
+        public CustomXmlPrintResult SetMargins(float left, float top, float right, float bottom)
+        {
+            margins = new[] { left, top, right, bottom };
+            return CustomXmlPrintResult.CXPR_OK;
+        }
+
+        public CustomXmlPrintResult GetMargins(out float left, out float top, out float right, out float bottom)
+        {
+            left = margins[0];
+            top = margins[1];
+            right = margins[2];
+            bottom = margins[3];
+            return CustomXmlPrintResult.CXPR_OK;
+        }
+
+        public CustomXmlPrintResult SetCopies(int count)
+        {
+            if (count < 1 || count > short.MaxValue) return CustomXmlPrintResult.CXPR_PRINT_ERROR;
+            copies = (short)count;
+            return CustomXmlPrintResult.CXPR_OK;
+        }
+
+        /// <summary>Draft or full print quality (the printer's draft or high resolution).</summary>
+        public CustomXmlPrintResult SetQuality(Quality value)
+        {
+            quality = value;
+            return CustomXmlPrintResult.CXPR_OK;
+        }
+
         /// <summary>Prints the image, after a print dialog when one is asked for.</summary>
         protected CustomXmlPrintResult PrintImage(string imagePath, bool withDialog, bool preview)
         {
@@ -60,7 +101,11 @@ namespace Custom.PowerToolApi
                 document.DefaultPageSettings.Landscape = orientation == CustomPrintOrientation.Landscape;
                 PaperSize paper = pageSizeName == null ? null : PrintSupport.DeviceReader.Helpers.GetPaperSizes<PrinterSettings>(document.PrinterSettings, 0, '\0').Cast<PaperSize>().FirstOrDefault(size => size.PaperName == pageSizeName);
                 if (paper != null) document.DefaultPageSettings.PaperSize = paper;
-                document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, 0, 0);
+                document.DefaultPageSettings.Margins = new Margins(Hundredths(margins[0]), Hundredths(margins[2]), Hundredths(margins[1]), Hundredths(margins[3]));
+                document.PrinterSettings.Copies = copies;
+                PrinterResolution resolution = document.PrinterSettings.PrinterResolutions.Cast<PrinterResolution>().FirstOrDefault(r => r.Kind == (quality == Quality.Draft ? PrinterResolutionKind.Draft : PrinterResolutionKind.High));
+                if (resolution != null) document.DefaultPageSettings.PrinterResolution = resolution;
+                document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, e.MarginBounds.Left, e.MarginBounds.Top);
                 if (withDialog && preview)
                 {
                     using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document }) dialog.ShowDialog();
@@ -85,6 +130,11 @@ namespace Custom.PowerToolApi
                 }
                 return CustomXmlPrintResult.CXPR_OK;
             }
+        }
+
+        private static int Hundredths(float millimetres)
+        {
+            return (int)Math.Round(millimetres / 25.4 * 100);
         }
 
         public virtual void Dispose()

@@ -20,6 +20,12 @@ namespace Custom.PowerToolApi
         DefaultAntiAlias
     }
 
+    public enum Quality
+    {
+        Draft,
+        NonDraft
+    }
+
     public enum CustomPrintOrientation
     {
         Portrait,

@@ -14,11 +14,19 @@ namespace Custom.PowerToolApi
     {
         private static readonly XmlToImgEngine engine = new XmlToImgEngine();
         private IntPtr handler = IntPtr.Zero;
+        private readonly System.Collections.Generic.Dictionary<string, string> tagValues = new System.Collections.Generic.Dictionary<string, string>();
+
+        /// <summary>The version of this printing API.</summary>
+        public static string GetApiVersion()
+        {
+            return typeof(CustomXmlPrinter).Assembly.GetName().Version.ToString();
+        }
 
         public CustomXmlPrintResult SetXmlFileName(string path)
         {
             if (!File.Exists(path)) return CustomXmlPrintResult.CXPR_FILE_NOT_FOUND;
             Dispose();
+            tagValues.Clear();
             handler = engine.CreateHandler(path);
             return handler == IntPtr.Zero ? CustomXmlPrintResult.CXPR_ENGINE_ERROR : CustomXmlPrintResult.CXPR_OK;
         }
@@ -26,7 +34,17 @@ namespace Custom.PowerToolApi
         public CustomXmlPrintResult SetXmlObjectTag(string tag, string value)
         {
             if (handler == IntPtr.Zero) return CustomXmlPrintResult.CXPR_NO_XML_FILE;
-            return engine.SetObjectTagDictionary(handler, tag, value) == 0 ? CustomXmlPrintResult.CXPR_OK : CustomXmlPrintResult.CXPR_TAG_NOT_SET;
+            if (engine.SetObjectTagDictionary(handler, tag, value) != 0) return CustomXmlPrintResult.CXPR_TAG_NOT_SET;
+            tagValues[tag] = value;
+            return CustomXmlPrintResult.CXPR_OK;
+        }
+
+        /// <summary>The value last given to an object tag of the loaded template.</summary>
+        public CustomXmlPrintResult GetXmlObjectTag(string tag, out string value)
+        {
+            value = null;
+            if (handler == IntPtr.Zero) return CustomXmlPrintResult.CXPR_NO_XML_FILE;
+            return tagValues.TryGetValue(tag, out value) ? CustomXmlPrintResult.CXPR_OK : CustomXmlPrintResult.CXPR_TAG_NOT_SET;
         }
 
         /// <summary>The object tags and values that a parameter file lists.</summary>

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 	/// Holds alignment as small indexes (HAlign 0-3, VAlign 0-2) plus six text options, and
 	/// converts them to and from a packed flag integer or a WPF TextBox.
 	/// </summary>
-	public class AlignFlags{
+	public partial class AlignFlags{
 		private const int AlignFlagsHorzLeft		= 0;
 		private const int AlignFlagsHorzRight		= 1;
 		private const int AlignFlagsHorzCenter		= 2;

@@ -5,6 +5,7 @@ using ControlPropertiesTool.CustomControls;
 using ControlPropertiesTool.Utils;
 using System.Xml;
 using VALBETOR.CustomControls;
+using Canvas = VALBETOR.Canvas;
 
 namespace ControlPropertiesTool
 {
@@ -12,7 +13,7 @@ namespace ControlPropertiesTool
     /// Holds an XML text snapshot of a canvas and its controls, used to tell whether the canvas has
     /// changed since the snapshot was taken.
     /// </summary>
-    public class CanvasInfo
+    public partial class CanvasInfo
     {
         private SimpleDoubleNoDecimalConverter.TextHolder canvasInfo;
 

@@ -20,7 +20,7 @@ namespace VALBETOR
 		{
 			// Stored before anything else so the column sizes follow the same type the fields
 			// below are set for.
-			columnSizes.CurrentType = type;
+			columnSizes.PropertiesType = type;
 			// Cleared up front so it ends disabled when no branch turns it back on; every branch
 			// assigns it again, so Grid leaves it off and all other types enable it.
 			RowCheck.IsEnabled = false;
@@ -44,7 +44,7 @@ namespace VALBETOR
 			SetControlsEnabled(true);	
 			// Each branch sets the full list of fields explicitly, so the result for a type does
 			// not depend on the state left by the previously selected element.
-			if (type == ControlPropertiesType.TextBox)
+			if (type == ControlPropertiesType.Text)
 			{
 				OptionCombo04.IsEnabled = true;
 				InputTextBox05.IsEnabled = true;

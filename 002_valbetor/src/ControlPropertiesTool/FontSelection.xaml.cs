@@ -216,12 +216,12 @@ namespace ControlPropertiesTool {
                     style = Utils.SimpleTextToMmConverter.DecodeString(null, 3, 571030959);
                 }
                 else if (bold == false && italic == true) {
-                    style = ExportTo.GetResourceString(null, typeof(CustomControls.XEllipse), 8, 1863427747);
+                    style = ExportTo.GetResourceString(null, typeof(VALBETOR.CustomControls.XEllipse), 8, 1863427747);
                 }
                 else {
                     style = Utils.XmlCustomWriter.LookupString(null, 1181185150, 6);
                 }
-                string message = Utils.XmlCustomConst.DecodeString(null, 1034390000, 2) + style + ExportTo.GetResourceString(null, typeof(Utils.BARCODE_INPUT_MODE_LIST), 0, 1863428064);
+                string message = Utils.XmlCustomConst.DecodeString(null, 1034390000, 2) + style + ExportTo.GetResourceString(null, typeof(VALBETOR.Utils.BARCODE_INPUT_MODE_LIST), 0, 1863428064);
                 WarningShowAgain warning = new WarningShowAgain(message, Utils.XmlCustomWriter.LookupString(null, 1181186720, 4));
                 warning.ShowDialog();
                 // The "don't show again" choice is kept only when the warning is closed with a

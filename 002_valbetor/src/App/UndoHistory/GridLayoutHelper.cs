@@ -439,7 +439,7 @@ namespace App.UndoHistory
 
         /// <summary>
         /// Walks up the parents of the grid and returns the first ancestor that is a
-        /// ControlPropertiesTool.Canvas. It returns null if a parent is not a FrameworkElement or
+        /// VALBETOR.Canvas. It returns null if a parent is not a FrameworkElement or
         /// if no such ancestor exists.
         /// </summary>
         public static FrameworkElement ResolveFrameworkElement(ref Grid grid)
@@ -448,7 +448,7 @@ namespace App.UndoHistory
             object parent = XmlCustomWriter.GetParentElement<FrameworkElement>(grid, 'Ⱦ', 'ɤ');
             while (parent is DependencyObject)
             {
-                if (parent is FrameworkElement && parent is ControlPropertiesTool.Canvas)
+                if (parent is FrameworkElement && parent is VALBETOR.Canvas)
                 {
                     canvas = parent as FrameworkElement;
                     break;

@@ -7,7 +7,7 @@ namespace ControlPropertiesTool.CustomControls
     /// Model for a grid position; each setter raises PropertyChanged only when the stored value
     /// actually changes, so bound views never refresh on a no-op assignment.
     /// </summary>
-    public class PropertyModel : INotifyPropertyChanged
+    public partial class PropertyModel : INotifyPropertyChanged
     {
         int row;
         PropertyChangedEventHandler propertyChanged;

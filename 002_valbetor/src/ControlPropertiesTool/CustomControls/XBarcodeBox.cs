@@ -21,7 +21,7 @@ namespace ControlPropertiesTool.CustomControls
 	//##################################################################################################
 	//                                                      CLASS XBarcodeBox
 	//##################################################################################################
-	public class XBarcodeBox:Image, IXControl, INotifyPropertyChanged
+	public partial class XBarcodeBox:Image, IXControl, INotifyPropertyChanged
 	{
 		private void MDown(object sender, MouseButtonEventArgs e)
 		{
@@ -211,7 +211,7 @@ namespace ControlPropertiesTool.CustomControls
 			ZintBarcodeWriter bar = new ZintBarcodeWriter();
 			// The first picture is drawn at a fixed 180 by 80 with no text line, to match the size
 			// set in the constructor. The element then takes the picture's real pixel size.
-			int fail = bar.EncodeFromFile(BarcodeType, barcodeValue, barcodeOptions.InputMode, barcodeOptions.Primary, barcodeOptions.Option1, barcodeOptions.Option2, barcodeOptions.Option3,
+			int fail = bar.GenerateBitmap(BarcodeType, barcodeValue, barcodeOptions.InputMode, barcodeOptions.Primary, barcodeOptions.Option1, barcodeOptions.Option2, barcodeOptions.Option3,
 				fileIn, 180, 80, false, out fileOut);
 			int bheight;
 			int width;
@@ -273,7 +273,7 @@ namespace ControlPropertiesTool.CustomControls
 			}
 			string fileOut;
 			ZintBarcodeWriter bar = new ZintBarcodeWriter();
-			int fail = bar.EncodeFromFile(bc_type, bc_value, options.InputMode, options.Primary, options.Option1, options.Option2, options.Option3,
+			int fail = bar.GenerateBitmap(bc_type, bc_value, options.InputMode, options.Primary, options.Option1, options.Option2, options.Option3,
 						 fileIn, Convert.ToInt32(this.Width), Convert.ToInt32(this.Height), hrt, out fileOut);
 			// Info is set even when encoding fails, so callers can show the encoder's message.
 			info = fileOut;

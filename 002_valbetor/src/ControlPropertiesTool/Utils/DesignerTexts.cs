@@ -3,6 +3,12 @@
 // and dialogs need, and readable texts made from the names of the messages.
 namespace ControlPropertiesTool.Utils
 {
+    internal static class EscFunction
+    {
+        /// <summary>The extension of an exported (zipped) label folder.</summary>
+        internal const string ESC_EXTENSION = ".zip";
+    }
+
     /// <summary>Texts of the designer's windows, by the names its code reads.</summary>
     internal static class Constants
     {

@@ -36,6 +36,21 @@ namespace ControlPropertiesTool.Utils
     }
 }
 
+namespace ControlPropertiesTool.Utils
+{
+    /// <summary>A hidden-string decoder in the form of a converter: Convert(key) gives the token of its key.</summary>
+    public class SimpleMmToTextConverter : System.Windows.Data.IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => HiddenString.Token(value, parameter);
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => null;
+    }
+}
+
+namespace VALBETOR
+{
+    internal sealed class ႠႳ { }
+}
+
 namespace App.UndoHistory
 {
     internal sealed class UndoEntry { }

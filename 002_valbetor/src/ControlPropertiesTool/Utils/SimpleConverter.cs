@@ -4,7 +4,7 @@ using VALBETOR;
 namespace ControlPropertiesTool.Utils
 {
 
-    public class FontSizeSimpleConverter
+    public partial class FontSizeSimpleConverter
     {
         #region Class Tools
         /// <summary>Méthode qui permet d'arrondir une valeur Double à la valeur Int32 la plus proche</summary>

@@ -1,6 +1,6 @@
 namespace ControlPropertiesTool.Utils
 {
-    public class XmlCustomWriter
+    public partial class XmlCustomWriter
     {
         /// <summary>
         /// STAND-IN for the obfuscator's hidden-string decoder behind this name: it decodes nothing

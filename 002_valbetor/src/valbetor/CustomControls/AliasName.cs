@@ -10,7 +10,7 @@ namespace VALBETOR.CustomControls
     /// Each marker records whether one property of a layout element is linked. All markers start
     /// false, so a new instance reports isEmpty as true unless the constructor is given true.
     /// </summary>
-    public class AliasName: ICloneable
+    public partial class AliasName: ICloneable
     {
         private bool _row = false;
         private bool _column = false;
@@ -353,13 +353,17 @@ namespace VALBETOR.CustomControls
             }
         }
         /// <summary>
-        /// This marker can only be read from outside the class. isEmpty still checks it.
+        /// Whether the line length is an alias; isEmpty checks it too.
         /// </summary>
         public bool LineLengthAlias
         {
             get
             {
                 return _barcode_line_length;
+            }
+            set
+            {
+                _barcode_line_length = value;
             }
         }
         public bool LineThicknessAlias

@@ -20,7 +20,7 @@ namespace VALBETOR.CustomControls
     /// moves it by shifting its margin, and each change is reported through PropertyChanged for the
     /// properties panel.
     /// </summary>
-    public class XEllipse : MyEllipse, IXControl, INotifyPropertyChanged
+    public partial class XEllipse : MyEllipse, IXControl, INotifyPropertyChanged
     {
         bool dragInProgress, dragInProgressDone;
         public bool Enabled;

@@ -19,7 +19,7 @@ namespace VALBETOR.CustomControls
     /// <summary>
     /// Implement a custom logo viewer control
     /// </summary>
-    public class XImage : System.Windows.Controls.Image, IXControl, INotifyPropertyChanged
+    public partial class XImage : System.Windows.Controls.Image, IXControl, INotifyPropertyChanged
     {
         // drag move property
         private bool dragInProgress = false;    // if a control drag operation is active

@@ -16,7 +16,7 @@ using ControlPropertiesTool;
 
 namespace VALBETOR.CustomControls
 {
-	public class XLine : MyLine, IXControl, INotifyPropertyChanged
+	public partial class XLine : MyLine, IXControl, INotifyPropertyChanged
 	{
 		public ControlProperties CtrlProperties
 		{

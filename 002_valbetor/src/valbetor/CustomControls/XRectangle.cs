@@ -14,7 +14,7 @@ using ControlPropertiesTool.Utils;
 using ControlPropertiesTool;
 namespace VALBETOR.CustomControls
 {
-	public class XRectangle : MyRectangle, IXControl, INotifyPropertyChanged
+	public partial class XRectangle : MyRectangle, IXControl, INotifyPropertyChanged
 	{
 		bool dragInProgress = false;
 		bool dragInProgressDone = false;

@@ -4,7 +4,7 @@ namespace VALBETOR.Utils
     /// Snapshot of an element's grid placement, taken once in the constructor; later changes to the
     /// element are not reflected here.
     /// </summary>
-    public class PositioningInfo
+    public partial class PositioningInfo
     {
         int row;
         double height;

@@ -10,7 +10,7 @@ namespace VALBETOR.Utils
     /// the size is not set.
     /// </summary>
     [ValueConversion(typeof(double), typeof(string))]
-    public class SimpleDoubleFontSizeConverter : IValueConverter
+    public partial class SimpleDoubleFontSizeConverter : IValueConverter
     {
         #region IValueConverter Members
 

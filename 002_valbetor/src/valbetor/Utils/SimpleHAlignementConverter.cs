@@ -11,7 +11,7 @@ namespace VALBETOR.Utils
 	/// to it must follow this order.
 	/// </summary>
 	[ValueConversion(typeof(HorizontalAlignment), typeof(Int32))]
-	public class SimpleHAlignementConverter : IValueConverter
+	public partial class SimpleHAlignementConverter : IValueConverter
 	{
 		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{

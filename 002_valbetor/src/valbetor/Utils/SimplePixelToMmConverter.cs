@@ -17,7 +17,7 @@ namespace VALBETOR.Utils
     /// yields nothing.
     /// </summary>
     [ValueConversion(typeof(double), typeof(string))]
-    public class SimplePixelToMmConverter : IValueConverter
+    public partial class SimplePixelToMmConverter : IValueConverter
     {
         #region IValueConverter Members
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
