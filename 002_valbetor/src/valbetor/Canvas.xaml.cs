@@ -1008,11 +1008,11 @@ namespace VALBETOR
             MessageBoxResult deleteResult;
 
             CustomXmlPrinter customXmlPrinter = new CustomXmlPrinter();
-            printResult = customXmlPrinter.InitialiseFromFile(doc_filename);
+            printResult = customXmlPrinter.SetXmlFileName(doc_filename);
 
             // This result replaces the one from InitialiseFromFile, so an initialise failure is
             // only seen through the parsing check.
-            printResult = customXmlPrinter.CheckXmlParsing(ref parseInfo);
+            printResult = customXmlPrinter.GetXmlCheckCorrectParsing(out parseInfo);
 
             if (printResult != 0)
             {
@@ -1044,7 +1044,7 @@ namespace VALBETOR
 
             //Print to a file and get its location here
             string fileLoc = string.Empty;
-            printResult = customXmlPrinter.PreviewXmlPrint(ref fileLoc);
+            printResult = customXmlPrinter.PreviewXml(out fileLoc);
             customXmlPrinter.Dispose();
 
             if (printResult != 0)

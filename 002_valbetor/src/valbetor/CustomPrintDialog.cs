@@ -201,7 +201,7 @@ namespace VALBETOR
 			result = About.CheckXmlParsing<CustomXmlPrinter>(m_printer, ref parseError, 'ƽ', 'Ǻ');
 			// A parse failure does not stop printing on its own; only a No answer ends here, and
 			// the printer is disposed on that path too.
-			if (result != CustomXmlPrintResult.Ok)
+			if (result != CustomXmlPrintResult.CXPR_OK)
 			{
 				var message = XmlCustomConst.DecodeString(null, 1034390953, 4) + result.ToString() + XmlCustomConst.DecodeString(null, 1034390951, 4);
 				if (!string.IsNullOrEmpty(parseError))
@@ -236,7 +236,7 @@ namespace VALBETOR
 				result = m_printer.PrintXml(false, false);
 			}
 
-			if (result != CustomXmlPrintResult.Ok)
+			if (result != CustomXmlPrintResult.CXPR_OK)
 			{
 				var message = XmlCustomConst.DecodeString(null, 1034390952, 5) + result.ToString() + XmlCustomConst.DecodeString(null, 1034390950, 5);
 				MessageBox.Show(message, XmlCustomConst.DecodeString(null, 1034391426, 4));
@@ -281,7 +281,7 @@ namespace VALBETOR
 
 			var parseError = XmlCustomConst.DecodeString(null, 1034390772, 2);
 			result = About.CheckXmlParsing<CustomXmlPrinter>(m_printer, ref parseError, '4', 's');
-			if (result != CustomXmlPrintResult.Ok)
+			if (result != CustomXmlPrintResult.CXPR_OK)
 			{
 				var message = XmlCustomConst.DecodeString(null, 1034390952, 5) + result.ToString() + XmlCustomConst.DecodeString(null, 1034390949, 6);
 				if (!string.IsNullOrEmpty(parseError))
@@ -313,7 +313,7 @@ namespace VALBETOR
 			// here on.
 			m_printer.Dispose();
 
-			if (result != CustomXmlPrintResult.Ok)
+			if (result != CustomXmlPrintResult.CXPR_OK)
 			{
 				var message = XmlCustomConst.DecodeString(null, 1034390953, 4) + result.ToString() + XmlCustomConst.DecodeString(null, 1034390948, 7);
 				MessageBox.Show(message, XmlCustomConst.DecodeString(null, 1034391030, 5));

@@ -262,7 +262,7 @@ namespace App.UndoHistory
             // Both sizes are reported doubled, matching the 0.5 scale used for the measuring pass
             // in GenerateBitmap.
             width = symbol.width * 2;
-            height = symbol.height * 2;
+            height = (int)(symbol.height * 2);
 
             try
             {

@@ -39,10 +39,9 @@ namespace ControlPropertiesTool.Utils
 namespace ControlPropertiesTool.Utils
 {
     /// <summary>A hidden-string decoder in the form of a converter: Convert(key) gives the token of its key.</summary>
-    public class SimpleMmToTextConverter : System.Windows.Data.IValueConverter
+    public class SimpleMmToTextConverter
     {
-        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => HiddenString.Token(value, parameter);
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => null;
+        public object Convert(object value, Type targetType, object parameter, string text) => HiddenString.Token(value, text);
     }
 }
 

@@ -477,7 +477,7 @@ namespace VALBETOR.CustomControls
             get
             {
                 FrameworkElement child = this as FrameworkElement;
-                return new PositioningInfo(child);
+                return new PositioningInfo(this);
             }
             set
             {
