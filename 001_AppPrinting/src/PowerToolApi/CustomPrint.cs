@@ -103,7 +103,7 @@ namespace Custom.PowerToolApi
                 if (paper != null) document.DefaultPageSettings.PaperSize = paper;
                 document.DefaultPageSettings.Margins = new Margins(Hundredths(margins[0]), Hundredths(margins[2]), Hundredths(margins[1]), Hundredths(margins[3]));
                 document.PrinterSettings.Copies = copies;
-                PrinterResolution resolution = document.PrinterSettings.PrinterResolutions.Cast<PrinterResolution>().FirstOrDefault(r => r.Kind == (quality == Quality.Draft ? PrinterResolutionKind.Draft : PrinterResolutionKind.High));
+                PrinterResolution resolution = !document.PrinterSettings.IsValid ? null : document.PrinterSettings.PrinterResolutions.Cast<PrinterResolution>().FirstOrDefault(r => r.Kind == (quality == Quality.Draft ? PrinterResolutionKind.Draft : PrinterResolutionKind.High));
                 if (resolution != null) document.DefaultPageSettings.PrinterResolution = resolution;
                 document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, e.MarginBounds.Left, e.MarginBounds.Top);
                 if (withDialog && preview)

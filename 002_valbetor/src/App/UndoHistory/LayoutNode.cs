@@ -44,19 +44,24 @@ namespace App.UndoHistory
         {
             if (Structural)
             {
-                Panel panel = Owner as Panel;
-                UIElement element = Value as UIElement;
-                if (panel == null || element == null)
-                    return;
-                if (panel.Children.Contains(element))
-                    panel.Children.Remove(element);
-                else
-                    panel.Children.Add(element);
+                ToggleChild();
                 return;
             }
             PropertyInfo property = Property();
             if (property != null && property.CanWrite)
                 property.SetValue(Owner, Value, null);
+        }
+
+        private void ToggleChild()
+        {
+            Panel panel = Owner as Panel;
+            UIElement element = Value as UIElement;
+            if (panel == null || element == null)
+                return;
+            if (panel.Children.Contains(element))
+                panel.Children.Remove(element);
+            else
+                panel.Children.Add(element);
         }
 
         private PropertyInfo Property()
