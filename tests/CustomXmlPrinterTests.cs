@@ -36,6 +36,21 @@ public class CustomXmlPrinterTests
     }
 
     [Fact]
+    public void ATagIsReadBackUntilAnotherTemplateIsOpened()
+    {
+        using (var printer = new CustomXmlPrinter())
+        {
+            Assert.Equal(CustomXmlPrintResult.CXPR_NO_XML_FILE, printer.GetXmlObjectTag("Canvas1.width", out string none));
+            printer.SetXmlFileName(Template);
+            printer.SetXmlObjectTag("Canvas1.width", "300");
+            Assert.Equal(CustomXmlPrintResult.CXPR_OK, printer.GetXmlObjectTag("Canvas1.width", out string width));
+            Assert.Equal("300", width);
+            printer.SetXmlFileName(Template);
+            Assert.Equal(CustomXmlPrintResult.CXPR_TAG_NOT_SET, printer.GetXmlObjectTag("Canvas1.width", out width));
+        }
+    }
+
+    [Fact]
     public void ParamFileGivesItsTagsAndValues()
     {
         using (var printer = new CustomXmlPrinter())
