@@ -44,8 +44,10 @@ namespace CourierStandIn
 
         private class KeptOrder
         {
-            public string ClientId, TxLogisticId, MailNo, ShortAddress, CenterCode, CenterName, CreateTime;
+            public string ClientId, TxLogisticId, MailNo, ShortAddress, CenterCode, CenterName;
+            public DateTime Created;
             public XElement Request;
+            public string CreateTime => Created.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         public CourierService(string prefix, IDictionary<string, string> secrets, int initialStock = 100)
@@ -142,7 +144,7 @@ namespace CourierStandIn
             if (orders.Any(o => o.ClientId == clientId && o.TxLogisticId == txLogisticId))
                 return Failure("B02", "order " + txLogisticId + " already has a waybill number");
             if (Stock(clientId) == 0)
-                return "<Response><success>false</success><reason>you don’t have enough waybills.</reason></Response>";
+                return Failure("B03", "you don’t have enough waybills.");
             KeptOrder order = Keep(clientId, txLogisticId, request);
             string center = bNet ? "<distributeCenterCode>{0}</distributeCenterCode><distributeCenterName>{1}</distributeCenterName><isBNet>B</isBNet>"
                 : "<packageCenterCode>{0}</packageCenterCode><packageCenterName>{1}</packageCenterName>";
@@ -154,11 +156,12 @@ namespace CourierStandIn
         {
             XElement receiver = request.Element("receiver");
             string[] city = (Text(receiver, "city") + ",").Split(',');
+            DateTime now = DateTime.Now;
             KeptOrder order = new KeptOrder
             {
                 ClientId = clientId, TxLogisticId = txLogisticId, Request = request, MailNo = (++lastWaybill).ToString(),
                 ShortAddress = SortingCode(Text(receiver, "prov"), city[0], city[1]),
-                CreateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), CenterName = Text(receiver, "prov") + "分拨中心"
+                Created = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond)), CenterName = Text(receiver, "prov") + "分拨中心"
             };
             order.CenterCode = "C" + order.ShortAddress.Substring(0, 2);
             stock[clientId] = Stock(clientId) - 1;
@@ -185,7 +188,7 @@ namespace CourierStandIn
         private string Download(string clientId, DateTime start, DateTime end)
         {
             StringBuilder reply = new StringBuilder("<SearchOrder><success>true</success><noticeMessage>");
-            foreach (KeptOrder order in orders.Where(o => o.ClientId == clientId && DateTime.Parse(o.CreateTime) >= start && DateTime.Parse(o.CreateTime) <= end))
+            foreach (KeptOrder order in orders.Where(o => o.ClientId == clientId && o.Created >= start && o.Created <= end))
             {
                 XElement request = order.Request;
                 XElement items = new XElement("items", request.Descendants("item").Select(i => new XElement("item", i.Element("itemName"), i.Element("number"))));
@@ -204,7 +207,7 @@ namespace CourierStandIn
         private string PullBatch(string clientId, int quantity)
         {
             if (quantity > Stock(clientId))
-                return "<MailNoResponse><success>false</success><reason>this clientId have not enough mailBill</reason></MailNoResponse>";
+                return Failure("M02", "this clientId have not enough mailBill", "MailNoResponse");
             string sequence = (++lastSequence).ToString("D6");
             List<string> numbers = Enumerable.Range(0, quantity).Select(i => (++lastWaybill).ToString()).ToList();
             batches[clientId + "/" + sequence] = numbers;
