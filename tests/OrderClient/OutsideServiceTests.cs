@@ -55,12 +55,23 @@ public class OutsideServiceTests : IDisposable
         return Convert.ToString(Scalar("select " + column + " from ec_core_orderinfo where tx_logistic_id = '" + tx + "'"));
     }
 
-    private static T Helper<T>(string partnerKey) where T : new()
+    private static T Helper<T>(string partnerKey)
     {
-        T helper = new T();
-        foreach (string field in new[] { "clientId", "customerId" }) typeof(T).GetField(field).SetValue(helper, "C001");
-        typeof(T).GetField("parternId").SetValue(helper, partnerKey);
+        return (T)Helper(typeof(T), partnerKey);
+    }
+
+    /// <summary>A helper of the type (internal ones too) with the client's id and the given partner key.</summary>
+    private static object Helper(Type type, string partnerKey)
+    {
+        object helper = Activator.CreateInstance(type, true);
+        foreach (string field in new[] { "clientId", "customerId" }) type.GetField(field).SetValue(helper, "C001");
+        type.GetField("parternId").SetValue(helper, partnerKey);
         return helper;
+    }
+
+    private static Type InternalHelper(string name)
+    {
+        return typeof(BNetOrderHelper).Assembly.GetType("valbetor.OutterService." + name);
     }
 
     [Fact]
@@ -108,9 +119,7 @@ public class OutsideServiceTests : IDisposable
     {
         StoreOrders("T1");
         Run(() => Helper<BUploadOrderHelper>("P001").UploadOrder("T1"));
-        object helper = Activator.CreateInstance(typeof(BNetOrderHelper).Assembly.GetType("valbetor.OutterService.BrarovoOrderHelper"), true);
-        foreach (string field in new[] { "clientId", "customerId" }) helper.GetType().GetField(field).SetValue(helper, "C001");
-        helper.GetType().GetField("parternId").SetValue(helper, "P001");
+        object helper = Helper(InternalHelper("BrarovoOrderHelper"), "P001");
         Func<string, int, string> relabel = (remark, id) => (string)helper.GetType().GetMethod("UploadOrder").Invoke(helper, new object[] { remark, id });
 
         Assert.Equal("", relabel("X9", 10));
@@ -140,11 +149,9 @@ public class OutsideServiceTests : IDisposable
     [Fact]
     public void ABatchOfBlankWaybillsIsStoredAndConfirmed()
     {
-        object helper = Activator.CreateInstance(typeof(BNetOrderHelper).Assembly.GetType("valbetor.OutterService.SyncSurfaceBillHelper"), true);
-        foreach (string field in new[] { "clientId", "customerId" }) helper.GetType().GetField(field).SetValue(helper, "C001");
         Func<string, int, int> pull = (key, quantity) =>
         {
-            helper.GetType().GetField("parternId").SetValue(helper, key);
+            object helper = Helper(InternalHelper("SyncSurfaceBillHelper"), key);
             return (int)helper.GetType().GetMethod("SyncSurfaceBill").Invoke(helper, new object[] { false, quantity });
         };
         Assert.Equal(0, pull("wrong", 4));
