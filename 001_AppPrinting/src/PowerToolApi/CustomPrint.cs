@@ -56,8 +56,9 @@ namespace Custom.PowerToolApi
         public string[] GetAvailablePageSizes()
         {
             PrinterSettings settings = new PrinterSettings();
-            if (printerName != null) settings.PrinterName = printerName;
-            return settings.IsValid ? settings.PaperSizes.Cast<PaperSize>().Select(size => size.PaperName).ToArray() : new string[0];
+            if (printerName != null) PrintSupport.DeviceReader.SetPrinterName<PrinterSettings, string>(settings, printerName, 0, 0);
+            if (!PrintSupport.DeviceReader.Helpers.GetIsValid<PrinterSettings>(settings, 0, 0)) return new string[0];
+            return PrintSupport.DeviceReader.Helpers.GetPaperSizes<PrinterSettings>(settings, 0, '\0').Cast<PaperSize>().Select(size => size.PaperName).ToArray();
         }
 
         /// <summary>The page margins in millimetres, used when printing.</summary>
@@ -103,8 +104,6 @@ namespace Custom.PowerToolApi
                 if (paper != null) document.DefaultPageSettings.PaperSize = paper;
                 document.DefaultPageSettings.Margins = new Margins(Hundredths(margins[0]), Hundredths(margins[2]), Hundredths(margins[1]), Hundredths(margins[3]));
                 document.PrinterSettings.Copies = copies;
-                PrinterResolution resolution = !document.PrinterSettings.IsValid ? null : document.PrinterSettings.PrinterResolutions.Cast<PrinterResolution>().FirstOrDefault(r => r.Kind == (quality == Quality.Draft ? PrinterResolutionKind.Draft : PrinterResolutionKind.High));
-                if (resolution != null) document.DefaultPageSettings.PrinterResolution = resolution;
                 document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, e.MarginBounds.Left, e.MarginBounds.Top);
                 if (withDialog && preview)
                 {
@@ -119,6 +118,8 @@ namespace Custom.PowerToolApi
                     }
                 }
                 if (!PrintSupport.DeviceReader.Helpers.GetIsValid<PrinterSettings>(document.PrinterSettings, 0, 0)) return CustomXmlPrintResult.CXPR_PRINTER_NOT_FOUND;
+                PrinterResolution resolution = document.PrinterSettings.PrinterResolutions.Cast<PrinterResolution>().FirstOrDefault(r => r.Kind == (quality == Quality.Draft ? PrinterResolutionKind.Draft : PrinterResolutionKind.High));
+                if (resolution != null) document.DefaultPageSettings.PrinterResolution = resolution;
                 try
                 {
                     document.Print();
