@@ -99,7 +99,10 @@ public class CustomXmlPrinterTests
             printer.SetXmlFileName(Template);
             Assert.Equal(CustomXmlPrintResult.CXPR_PRINTER_NOT_FOUND, printer.SetPrinterName("no such printer"));
             if (CustomPrint.GetAvailablePrinters().Length == 0)
+            {
                 Assert.Equal(CustomXmlPrintResult.CXPR_PRINTER_NOT_FOUND, printer.PrintXml(false, true));
+                Assert.Equal(CustomXmlPrintResult.CXPR_PRINTER_NOT_FOUND, printer.PrintXmlFromDialog(true));
+            }
         }
     }
 }

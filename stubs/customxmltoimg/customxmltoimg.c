@@ -119,7 +119,9 @@ static int check_xml(const char *xml, char *msg, int size) {
     return 0;
 }
 
-void xmlToImgInitializeQtNoReturn(void) { initialized = 1; for (;;) sleep(3600); }
+/* The stand-in has no event loop to run, so it returns and the engine's thread ends with it:
+   a thread parked in native code would keep Mono from shutting down. */
+void xmlToImgInitializeQtNoReturn(void) { initialized = 1; }
 int xmlToImgQtInitialized(void) { return initialized; }
 void *xmlToImgSetPluginPathUnicode(const uint16_t *path, int len) { return NULL; }
 

@@ -107,6 +107,7 @@ namespace Custom.PowerToolApi
                 document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, e.MarginBounds.Left, e.MarginBounds.Top);
                 if (withDialog && preview)
                 {
+                    if (!PrintSupport.DeviceReader.Helpers.GetIsValid<PrinterSettings>(document.PrinterSettings, 0, 0)) return CustomXmlPrintResult.CXPR_PRINTER_NOT_FOUND;
                     using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document }) dialog.ShowDialog();
                     return CustomXmlPrintResult.CXPR_OK;
                 }
