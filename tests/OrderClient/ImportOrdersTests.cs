@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NPOI.XSSF.UserModel;
 using valbetor;
@@ -61,6 +62,39 @@ public class ImportOrdersTests
         Assert.Equal(3, bad.RowNo);
         Assert.Equal("数量必须是整数", bad.ErrorMessage);
         Assert.Equal("Standard", Scalar("select value from memory where name = 'importTemplate'"));
+    }
+
+    [Fact]
+    public void TheProgramShowsTheResultsAfterTheImportWindowClosesItselfAndThenEnds()
+    {
+        FreshDatabase();
+        string file = Workbook(StandardRow("P1", "1"), StandardRow("P2", "x"));
+        Modals notFound = null, imported = null;
+        bool enabledAgain = false;
+        using (Timer start = new Timer { Interval = 50 })
+        {
+            start.Tick += (s, e) =>
+            {
+                ImportOrdersFrm form = Application.OpenForms.OfType<ImportOrdersFrm>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                start.Stop();
+                Get<TextBox>(form, "txtBasicInfoPath").Text = file;
+                Get<RadioButton>(form, "rbOtherTemplate").Checked = true;
+                notFound = Run(() => Call(form, "btnImportFile_Click"));
+                enabledAgain = Get<Button>(form, "btnImportFile").Enabled && form.Visible;
+                Get<RadioButton>(form, "rbStandardTemplate").Checked = true;
+                Get<ComboBox>(form, "cmbTempTypes").SelectedValue = "Standard";
+                imported = Run(() => Call(form, "btnImportFile_Click"));
+            };
+            start.Start();
+            typeof(ImportOrdersFrm).Assembly.GetType("valbetor.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+        }
+
+        Assert.Equal(new[] { "未找到导入模板：5" }, notFound.Messages);
+        Assert.True(enabledAgain);
+        Assert.IsType<StandardImportResultFrm>(Assert.Single(imported.Forms));
+        Assert.Equal(3, Assert.Single(imported.Rows).RowNo);
+        Assert.DoesNotContain(Application.OpenForms.OfType<ImportOrdersFrm>(), f => f.Visible);
     }
 
     [Fact]

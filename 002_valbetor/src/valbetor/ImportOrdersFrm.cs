@@ -387,7 +387,6 @@ namespace valbetor
             // ImportManager hands out one shared manager, which picks the import business object
             // registered for this template ID.
             valbetor.BLL.Data.Import.ImportManager mgr = valbetor.BLL.Data.Import.ImportManager.GetInstance();
-            importFileDataBiz = mgr.GetImportFileDataBiz(expressType4GeneratingStr);
 
             // The configId computed from the template ID also names the result form and its grid
             // field below.
@@ -404,6 +403,7 @@ namespace valbetor
 
             try
             {
+                importFileDataBiz = mgr.GetImportFileDataBiz(expressType4GeneratingStr);
                 // The business object reads the trimmed path with the chosen reader and returns a
                 // list of result objects for the grid; a null or empty list is treated as every
                 // valid order having been imported.

@@ -13,6 +13,8 @@ namespace valbetor
         /// <summary>
         /// Opens the order import window, or the form whose class name is the first argument; the
         /// address-book and print-region dialogs open to add a new record, as their caller set them.
+        /// The form is shown modally, as its caller showed it, so a window that closes itself before
+        /// opening another keeps the program running until that one is closed.
         /// </summary>
         [STAThread]
         static void Main(string[] args)
@@ -35,7 +37,7 @@ namespace valbetor
             {
                 bigpenForm.BigpenType = BigpenType.Add;
             }
-            Application.Run(form);
+            form.ShowDialog();
         }
     }
 }
