@@ -8,10 +8,12 @@
 //   /waybillCount              the client's remaining waybill stock;
 //   /mailNo                    a batch of blank waybill numbers, and the client's confirmation of it;
 //   /api                       the customer's information (msg_type CIMS_CUSTOMER_INFO_QUERY);
-//   /routing                   the sorting code of an address (JSON).
+//   /routing                   the sorting code of an address (JSON);
+//   /productInfo, /eiPortRoute the products and port routes it was started with (unsigned base data).
 // Every request is signed: data_digest is Base64(MD5(logistics_interface + secret [+ app_key])),
 // the secret being that of the clientId form field, or of the msg_type when no clientId is sent.
-// Start: CourierService.exe [prefix] [name=secret ...] [stock=N]
+// Start: CourierService.exe [prefix] [name=secret ...] [stock=N] [product=code:name ...]
+//        [route=code:productCode:ioType:province:city:district:street ...]
 //   e.g. mono CourierService.exe http://127.0.0.1:8089/ C001=P001 CIMS_CUSTOMER_INFO_QUERY=... NORRAREL_ROUTING_CODE=...
 // A client's stock of waybill numbers starts at N (default 100) and goes down by each number handed out.
 using System;
@@ -39,6 +41,7 @@ namespace CourierStandIn
         private readonly List<KeptOrder> orders = new List<KeptOrder>();
         private readonly Dictionary<string, List<string>> batches = new Dictionary<string, List<string>>();
         private readonly List<string> sortingSegments = new List<string>();
+        private readonly List<XElement> baseData;
         private long lastWaybill = 8000000000;
         private int lastSequence;
 
@@ -50,10 +53,12 @@ namespace CourierStandIn
             public string CreateTime => Created.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
-        public CourierService(string prefix, IDictionary<string, string> secrets, int initialStock = 100)
+        /// <param name="baseData">the product and route elements the base-data downloads answer with</param>
+        public CourierService(string prefix, IDictionary<string, string> secrets, int initialStock = 100, IEnumerable<XElement> baseData = null)
         {
             this.secrets = secrets;
             this.initialStock = initialStock;
+            this.baseData = new List<XElement>(baseData ?? new XElement[0]);
             listener.Prefixes.Add(prefix);
         }
 
@@ -62,17 +67,28 @@ namespace CourierStandIn
             string prefix = args.Length > 0 && args[0].StartsWith("http") ? args[0] : "http://127.0.0.1:8089/";
             Dictionary<string, string> secrets = new Dictionary<string, string>();
             int initialStock = 100;
+            List<XElement> baseData = new List<XElement>();
             foreach (string arg in args.Where(a => a.Contains("=")))
             {
                 string name = arg.Substring(0, arg.IndexOf('=')), value = arg.Substring(arg.IndexOf('=') + 1);
-                if (name == "stock") initialStock = int.Parse(value); else secrets[name] = value;
+                if (name == "stock") initialStock = int.Parse(value);
+                else if (name == "product") baseData.Add(Element("product", value, "code", "name"));
+                else if (name == "route") baseData.Add(Element("route", value, "code", "productCode", "ioType", "og_province", "og_city", "og_district", "og_street"));
+                else secrets[name] = value;
             }
-            using (CourierService service = new CourierService(prefix, secrets, initialStock))
+            using (CourierService service = new CourierService(prefix, secrets, initialStock, baseData))
             {
                 service.Start();
                 Console.WriteLine("Courier stand-in listening on " + prefix + " (Enter stops it)");
                 Console.ReadLine();
             }
+        }
+
+        /// <summary>An element whose attributes are the colon-separated fields of the value.</summary>
+        private static XElement Element(string name, string value, params string[] attributes)
+        {
+            string[] fields = value.Split(':');
+            return new XElement(name, attributes.Select((attribute, i) => new XAttribute(attribute, i < fields.Length ? fields[i] : "")));
         }
 
         public void Start()
@@ -113,6 +129,10 @@ namespace CourierStandIn
             string clientId = form["clientId"];
             string secretName = clientId ?? form["msg_type"] ?? "";
             string secret;
+            if (path.EndsWith("/productInfo"))
+                return new XElement("products", baseData.Where(e => e.Name == "product")).ToString();
+            if (path.EndsWith("/eiPortRoute"))
+                return new XElement("routes", baseData.Where(e => e.Name == "route")).ToString();
             bool signed = secrets.TryGetValue(secretName, out secret) && Sign(data + secret + (clientId == null ? form["app_key"] : "")) == form["data_digest"];
             if (path.EndsWith("/routing"))
                 return signed ? Routing(data) : RoutingReply(false, "S01", null);
@@ -193,7 +213,7 @@ namespace CourierStandIn
                 XElement request = order.Request;
                 XElement items = new XElement("items", request.Descendants("item").Select(i => new XElement("item", i.Element("itemName"), i.Element("number"))));
                 int orderType;
-                int.TryParse(Text(request, "orderType"), out orderType);
+                int.TryParse(request.Element("orderType") != null ? Text(request, "orderType") : Text(request, "type"), out orderType);
                 reply.Append("<order><txLogisticID>" + Escape(order.TxLogisticId) + "</txLogisticID><mailNo>" + order.MailNo + "</mailNo><bigPen>" + order.ShortAddress
                     + "</bigPen><packageCenterCode>" + order.CenterCode + "</packageCenterCode><packageCenterName>" + Escape(order.CenterName) + "</packageCenterName><createTime>"
                     + order.CreateTime + "</createTime><orderType>" + orderType + "</orderType><insuranceValue>" + Escape(Text(request, "insuranceValue"))

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using CourierStandIn;
 using valbetor.BLL.Biz.Impl;
 using valbetor.Common;
@@ -22,7 +23,8 @@ public class OutsideServiceTests : IDisposable
         FreshDatabase();
         string root = new Uri(ResourceHelper.GetString("API_URL")).GetLeftPart(UriPartial.Authority);
         foreach (string[] setting in new[] { new[] { "BNetServletURL", "bnet" }, new[] { "CommonOrderModeBPlusServletURL", "bplus" }, new[] { "OverSeasServletURL", "overseas" },
-            new[] { "BrarovoOrderServletURL", "relabel" }, new[] { "DownloadOrder", "download" }, new[] { "FindWabillNumURL", "waybillCount" }, new[] { "GetWaybillURL", "mailNo" } })
+            new[] { "BrarovoOrderServletURL", "relabel" }, new[] { "DownloadOrder", "download" }, new[] { "FindWabillNumURL", "waybillCount" }, new[] { "GetWaybillURL", "mailNo" },
+            new[] { "UpdateEIPortRouteURL", "eiPortRoute" } })
             SetSetting(setting[0], root + "/" + setting[1]);
         CacheManager.cache.Insert("userName", "C001");
         service = new CourierService(root + "/", new Dictionary<string, string>
@@ -30,7 +32,7 @@ public class OutsideServiceTests : IDisposable
             { "C001", "P001" },
             { ResourceHelper.GetString("MSG_TYPE_CIMS_CUSTOMER_INFO_QUERY"), ResourceHelper.GetString("SECRET_KEY_CIMS_CUSTOMER_INFO_QUERY") },
             { ResourceHelper.GetString("MSG_TYPE_NORRAREL_ROUTING_CODE"), ResourceHelper.GetString("SECRET_KEY_NORRAREL_ROUTING_CODEO_QUERY1") },
-        }, 10);
+        }, 10, new[] { XElement.Parse("<route code='440000,440300' productCode='P9' ioType='E' og_province='香港' og_city='香港' og_district='' og_street='葵涌码头'/>") });
         service.Start();
     }
 
@@ -45,7 +47,7 @@ public class OutsideServiceTests : IDisposable
         new OrderInfoBizImpl().BatchInsertOrderInfos(ids.Select(tx => new View_OrderInfo
         {
             ID = ++id, Tx_logistic_id = tx, Buy_name = "李四", Buy_mobile = "13900000002", Buy_prov = "北京市", Buy_city = "北京市", Buy_district = "海淀区",
-            Buy_address = "中关村1号", Item_name = "书", Item_number = 2, Sale_name = "张三", Sale_mobile = "13800000001", SaleProv = "广东省", SaleCity = "深圳市",
+            Buy_address = "中关村1号", Item_name = "书", Item_number = 2, Sale_name = "张三", Sale_mobile = "13800000001", Sale_telphone = "0755-1234567", SaleProv = "广东省", SaleCity = "深圳市",
             SaleDistrict = "南山区", Sale_address = "科技园1号", InsuranceValue = "0"
         }).ToList());
     }
@@ -98,20 +100,27 @@ public class OutsideServiceTests : IDisposable
 
         Modals modals = Run(() => Helper<BUploadOrderHelper>("P001").UploadOrder("T1,T2"));
         Assert.Equal("B模式拉取单号失败，订单号：T2\r\nA网不能同时支持到付和代收", modals.Messages.Single());
-        Assert.Equal(new[] { "8000000001", "00-01-02", "C00", "北京市分拨中心" }, new[] { "mailNo", "shortAddress", "packageCenterCode", "packageCenterName" }.Select(c => Column(c, "T1")));
+        Assert.Equal(new[] { "8000000001", "00-01-02", "C00,北京市分拨中心" }, new[] { "mailNo", "big_pen", "child_logistic_id" }.Select(c => Column(c, "T1")));
         Assert.Equal("", Column("mailNo", "T2") + Column("mailNo", "T3"));
     }
 
     [Fact]
     public void OverseasExportOrdersAreSentToThePortOfTheirRoute()
     {
-        StoreOrders("T1", "T2");
-        new ProductInfoBizImpl().ReplaceEIPortRoutes(new List<EIPortRoute> { new EIPortRoute { code = "440000,440300", product_code = "P9", io_type = "E", og_province = "香港", og_city = "香港", og_district = "", og_street = "葵涌码头" } });
+        StoreOrders("T1", "T2", "T3");
+        Scalar("update ec_core_orderinfo set buy_address = '', sale_city = '广州市' where tx_logistic_id = 'T3'");
+        new UpdateEIPortRouteHelper().updateEIPortRoute();
         Modals rejected = Run(() => Helper<OverSeasHelper>("wrong").UploadOrder("T2", "P9", "E"));
         Assert.StartsWith("海外订单拉取单号失败，订单号：T2\r\n<Response><success>false</success>", rejected.Messages.Single());
 
         Assert.Empty(Run(() => Helper<OverSeasHelper>("P001").UploadOrder("T1", "P9", "E")).Messages);
-        Assert.Equal(new[] { "8000000001", "5", "香港分拨中心" }, new[] { "mailNo", "order_type", "packageCenterName" }.Select(c => Column(c, "T1")));
+        Assert.Equal(new[] { "8000000001", "5", "00-01-02", "C00,香港分拨中心" }, new[] { "mailNo", "order_type", "big_pen", "child_logistic_id" }.Select(c => Column(c, "T1")));
+
+        Scalar("update ec_core_orderinfo set mailNo = null where tx_logistic_id = 'T1'");
+        Modals first = Run(() => Helper<OverSeasHelper>("P001").UploadOrder("T1,T3", "P9", "E"));
+        Assert.Contains("订单号：T3", first.Messages.Single());
+        Assert.Contains("订单号：T1", first.Messages.Single());
+        Assert.Equal(first.Messages, Run(() => Helper<OverSeasHelper>("P001").UploadOrder("T1,T3", "P9", "E")).Messages);
     }
 
     [Fact]
@@ -124,22 +133,23 @@ public class OutsideServiceTests : IDisposable
 
         Assert.Equal("", relabel("X9", 10));
         Assert.Equal("T1-R8000000002", relabel("8000000001", 10));
-        Assert.Equal(new[] { "10", "8000000002", "张三", "深圳市", "南山区", "李四", "1", "C00" },
-            new[] { "id", "mailNo", "sale_name", "sale_city", "sale_district", "buy_name", "order_type", "packageCenterCode" }.Select(c => Column(c, "T1-R8000000002")));
+        Assert.Equal(new[] { "10", "8000000002", "张三", "13800000001", "深圳市", "南山区", "李四", "1", "C00,北京市分拨中心" },
+            new[] { "id", "mailNo", "sale_name", "sale_mobile", "sale_city", "sale_district", "buy_name", "order_type", "child_logistic_id" }.Select(c => Column(c, "T1-R8000000002")));
     }
 
     [Fact]
     public void OrdersOfTheWindowAreDownloadedOnceAndARejectedRequestIsShown()
     {
         StoreOrders("T1", "T2");
-        Run(() => Helper<BUploadOrderHelper>("P001").UploadOrder("T1,T2"));
+        Run(() => Helper<BUploadOrderHelper>("P001").UploadOrder("T1"));
+        Run(() => Helper<BNetOrderHelper>("P001").UploadOrder_valueAddedService("T2"));
         Scalar("delete from ec_core_orderinfo where tx_logistic_id = 'T2'");
         bool refresh = false;
         int count = 0, known = 0;
         DownloadOrderHelper helper = Helper<DownloadOrderHelper>("P001");
         Assert.Empty(Run(() => helper.DownloadOrder(ref refresh, ref count, ref known, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1))).Messages);
         Assert.Equal(new object[] { true, 2, 1 }, new object[] { refresh, count, known });
-        Assert.Equal(new[] { "8000000002", "李四", "北京市", "海淀区", "书", "2", "00-01-02" }, new[] { "mailNo", "buy_name", "buy_city", "buy_district", "item_name", "item_number", "big_pen" }.Select(c => Column(c, "T2")));
+        Assert.Equal(new[] { "8000000002", "李四", "北京市", "海淀区", "书", "2", "00-01-02", "6" }, new[] { "mailNo", "buy_name", "buy_city", "buy_district", "item_name", "item_number", "big_pen", "order_type" }.Select(c => Column(c, "T2")));
 
         Modals rejected = Run(() => Helper<DownloadOrderHelper>("wrong").DownloadOrder(ref refresh, ref count, ref known, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1)));
         Assert.False(refresh);

@@ -33,8 +33,8 @@ create table if not exists memory (
     value text
 );
 
--- Orders: the columns the import writes (ImportOrdersFrm); shortAddress, packageCenterCode and
--- packageCenterName come with a waybill number.
+-- Orders: the columns the import writes (ImportOrdersFrm); a waybill number comes with the sorting
+-- code (big_pen) and the sorting centre as "code,name" (child_logistic_id).
 create table if not exists ec_core_orderinfo (
     id integer primary key,
     tx_logistic_id text,
@@ -117,10 +117,7 @@ create table if not exists ec_core_orderinfo (
     best_send_time text,
     pay_type text,
     fenqian_no text,
-    interrupt_status text,
-    shortAddress text,
-    packageCenterCode text,
-    packageCenterName text
+    interrupt_status text
 );
 
 -- How many times a customer asked for its waybill stock on a day (at most three are answered).

@@ -104,7 +104,7 @@ namespace valbetor.OutterService
                         orderInfo.SenderTime = sendStartTime;
 
                     orderInfo.Sale_name = xmlOperation.GetNodeValue("sender/name");
-                    orderInfo.Sale_mobile = xmlOperation.GetNodeValue("sender/phone");
+                    orderInfo.Sale_mobile = xmlOperation.GetNodeValue("sender/mobile");
                     orderInfo.SaleProv = xmlOperation.GetNodeValue("sender/prov");
                     string senderCity = xmlOperation.GetNodeValue("sender/city");
                     // The city element may carry "city,district" and is split at the first comma,

@@ -71,9 +71,10 @@ namespace valbetor.OutterService
         public void UploadOrder(string tx_logistic_ids, string productcode, string ioType)
         {
 
-            // dictError is static, so it is cleared first to drop failures left by an earlier call
-            // from any instance.
+            // dictError and listErrorReason are static, so both are cleared first to drop failures
+            // left by an earlier call from any instance.
             dictError.Clear();
+            listErrorReason.Clear();
             string dbpath = ConnStrHelper.getConnStr();
             IsNoWaybillnos = false;
             // Turns off the Expect: 100-continue handshake for the whole process, so POST bodies
@@ -246,8 +247,6 @@ from ec_core_orderinfo where mailNo is null and is_print='n' and tx_logistic_id 
 
                 listOrder.Add(order);
             }
-            // listErrorReason is cleared only here, and only when dictError has entries. The clear
-            // at the method start leaves it as it was.
             if (dictError.Count > 0)
             {
                 dictError.Clear();

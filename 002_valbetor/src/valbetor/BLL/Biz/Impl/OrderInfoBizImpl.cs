@@ -14,11 +14,11 @@ namespace valbetor.BLL.Biz.Impl
             + "sale_name, sale_mobile, sale_telphone, sale_prov, sale_city, sale_district, sale_address, sale_postcode, "
             + "buy_name, buy_mobile, buy_telphone, buy_prov, buy_city, buy_district, buy_address, buy_postcode, "
             + "special, insurance_value, buy_service_fee, cost_weight, send_start_time, is_print, agency_fund, big_pen, item_name, item_number, remark, "
-            + "create_time, update_time, packageCenterCode, packageCenterName) values (@id, @txLogisticId, @mailNo, @tradeNo, @customerId, @clientId, @orderType, 'N', @platform, "
+            + "create_time, update_time, child_logistic_id) values (@id, @txLogisticId, @mailNo, @tradeNo, @customerId, @clientId, @orderType, 'N', @platform, "
             + "@saleName, @saleMobile, @saleTelphone, @saleProv, @saleCity, @saleDistrict, @saleAddress, @salePostcode, "
             + "@buyName, @buyMobile, @buyTelphone, @buyProv, @buyCity, @buyDistrict, @buyAddress, @buyPostcode, "
             + "@special, @insuranceValue, @buyServiceFee, @costWeight, @senderTime, 'n', @agencyFund, @bigPen, @itemName, @itemNumber, @remark, "
-            + "@createTime, @updateTime, @centerCode, @centerName)";
+            + "@createTime, @updateTime, @center)";
 
         public DataTable GetDataTable(string sql)
         {
@@ -27,15 +27,20 @@ namespace valbetor.BLL.Biz.Impl
 
         public void UpdateOrderAfterPullingTrackingNo(string txLogisticId, string mailNo, string shortAddress, string packageCenterCode, string packageCenterName, int orderType)
         {
-            SQLiteCommand cmd = new SQLiteCommand("update ec_core_orderinfo set mailNo = @mailNo, shortAddress = @shortAddress, packageCenterCode = @centerCode, packageCenterName = @centerName, order_type = @orderType, update_time = @now where tx_logistic_id = @txLogisticId");
+            SQLiteCommand cmd = new SQLiteCommand("update ec_core_orderinfo set mailNo = @mailNo, big_pen = @bigPen, child_logistic_id = @center, order_type = @orderType, update_time = @now where tx_logistic_id = @txLogisticId");
             cmd.Parameters.AddWithValue("@mailNo", mailNo);
-            cmd.Parameters.AddWithValue("@shortAddress", shortAddress);
-            cmd.Parameters.AddWithValue("@centerCode", packageCenterCode);
-            cmd.Parameters.AddWithValue("@centerName", packageCenterName);
+            cmd.Parameters.AddWithValue("@bigPen", shortAddress);
+            cmd.Parameters.AddWithValue("@center", Center(packageCenterCode, packageCenterName));
             cmd.Parameters.AddWithValue("@orderType", orderType);
             cmd.Parameters.AddWithValue("@now", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             cmd.Parameters.AddWithValue("@txLogisticId", txLogisticId);
             SQLiteHelper.ExecuteNonQuery(ConnStrHelper.getConnStr(), cmd);
+        }
+
+        /// <summary>The sorting centre as the program keeps it in child_logistic_id: "code,name", or null when there is none.</summary>
+        private static string Center(string code, string name)
+        {
+            return string.IsNullOrEmpty(code) && string.IsNullOrEmpty(name) ? null : code + "," + name;
         }
 
         public void Insert(View_OrderInfo info, string clientId)
@@ -104,8 +109,7 @@ namespace valbetor.BLL.Biz.Impl
                         cmd.Parameters.AddWithValue("@remark", info.Remark);
                         cmd.Parameters.AddWithValue("@createTime", info.CreateTime ?? now);
                         cmd.Parameters.AddWithValue("@updateTime", now);
-                        cmd.Parameters.AddWithValue("@centerCode", info.CenterCode);
-                        cmd.Parameters.AddWithValue("@centerName", info.CenterName);
+                        cmd.Parameters.AddWithValue("@center", Center(info.CenterCode, info.CenterName));
                         cmd.ExecuteNonQuery();
                     }
                     trans.Commit();
