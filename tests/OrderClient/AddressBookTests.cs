@@ -51,6 +51,26 @@ public class AddressBookTests
     }
 
     [Fact]
+    public void ASecondProvinceChoiceStillListsDistrictsByName()
+    {
+        FreshDatabase();
+        SenderAddressBookFrm form = new SenderAddressBookFrm { AddressBookType = AddressBookType.Add, ListProvOnit = Provinces() };
+        form.Show();
+        ComboBox district = Get<ComboBox>(form, "cmbDistrict");
+        foreach (string[] choice in new[] { new[] { "cmbProv", "广东省" }, new[] { "cmbCity", "广州市" }, new[] { "cmbProv", "北京市" }, new[] { "cmbCity", "北京市" }, new[] { "cmbDistrict", "海淀区" } })
+        {
+            ComboBox box = Get<ComboBox>(form, choice[0]);
+            Call(box, "OnDropDown", System.EventArgs.Empty);
+            box.SelectedIndex = box.Items.Cast<object>().Select(box.GetItemText).ToList().IndexOf(choice[1]);
+            Call(box, "OnSelectionChangeCommitted", System.EventArgs.Empty);
+        }
+        Assert.Equal("海淀区", district.Text);
+        Assert.Equal("", Save(form, "btnSaveAddressBook_Click", "txtSender", "张三", "txtMobile", "13800000001", "txtAddress", "中关村1号"));
+        Assert.Equal(1L, Scalar("select count(*) from address_book where prov = '北京市' and district = '海淀区'"));
+        form.Dispose();
+    }
+
+    [Fact]
     public void ARecipientIsAddedOnceByName()
     {
         FreshDatabase();

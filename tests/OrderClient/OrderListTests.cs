@@ -19,7 +19,8 @@ public class OrderListTests
         new OrderInfoBizImpl().BatchInsertOrderInfos(buyers.Select(buyer => new View_OrderInfo
         {
             ID = ++id, Tx_logistic_id = "T" + id, MailNo = "M" + id, Buy_name = buyer, Buy_mobile = "13900000002", Buy_telphone = "", Buy_prov = "北京市",
-            Buy_city = "北京市", Buy_district = "海淀区", Buy_address = "中关村1号", Buy_postcode = "", Item_name = "书", Item_number = 1, Sale_name = "张三"
+            Buy_city = "北京市", Buy_district = "海淀区", Buy_address = "中关村1号", Buy_postcode = "", Item_name = "书", Item_number = 1, Sale_name = "张三",
+            Cost_weight = id == 2 ? "1.5" : null
         }).ToList());
     }
 
@@ -41,8 +42,9 @@ public class OrderListTests
     public void PrintedOrdersOfThePeriodAreExportedInEachLayout()
     {
         FreshDatabase();
-        StoreOrders("李四", "王五");
-        Scalar("update ec_core_orderinfo set is_print = 'y', weight = 1.5 where id = 2");
+        StoreOrders("李四", "王五", "赵六");
+        Scalar("update ec_core_orderinfo set is_print = 'y' where id in (2, 3)");
+        Scalar("update ec_core_orderinfo set volume_weight = 0.8 where id = 2");
         OrderPrintedExportFrm form = new OrderPrintedExportFrm();
         form.Show();
         Get<DateTimePicker>(form, "dateStartTimePicker").Value = DateTime.Now.AddDays(-1);
@@ -59,6 +61,8 @@ public class OrderListTests
                 var sheet = new HSSFWorkbook(stream).GetSheetAt(0);
                 List<string> cells = Enumerable.Range(0, sheet.LastRowNum + 1).SelectMany(r => sheet.GetRow(r).Cells.Select(c => c.ToString())).ToList();
                 Assert.Contains("M2", cells);
+                Assert.Contains("M3", cells);
+                Assert.Contains("1.5", cells);
                 Assert.DoesNotContain("M1", cells);
             }
         }

@@ -48,7 +48,7 @@ public class OutsideServiceTests : IDisposable
         {
             ID = ++id, Tx_logistic_id = tx, Buy_name = "李四", Buy_mobile = "13900000002", Buy_prov = "北京市", Buy_city = "北京市", Buy_district = "海淀区",
             Buy_address = "中关村1号", Item_name = "书", Item_number = 2, Sale_name = "张三", Sale_mobile = "13800000001", Sale_telphone = "0755-1234567", SaleProv = "广东省", SaleCity = "深圳市",
-            SaleDistrict = "南山区", Sale_address = "科技园1号", InsuranceValue = "0"
+            SaleDistrict = "南山区", Sale_address = "科技园1号", InsuranceValue = "0", Cost_weight = "2.5"
         }).ToList());
     }
 
@@ -149,7 +149,8 @@ public class OutsideServiceTests : IDisposable
         DownloadOrderHelper helper = Helper<DownloadOrderHelper>("P001");
         Assert.Empty(Run(() => helper.DownloadOrder(ref refresh, ref count, ref known, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1))).Messages);
         Assert.Equal(new object[] { true, 2, 1 }, new object[] { refresh, count, known });
-        Assert.Equal(new[] { "8000000002", "李四", "北京市", "海淀区", "书", "2", "00-01-02", "6" }, new[] { "mailNo", "buy_name", "buy_city", "buy_district", "item_name", "item_number", "big_pen", "order_type" }.Select(c => Column(c, "T2")));
+        Assert.Equal(new[] { "8000000002", "李四", "北京市", "海淀区", "书", "2", "00-01-02", "6", "2.5" },
+            new[] { "mailNo", "buy_name", "buy_city", "buy_district", "item_name", "item_number", "big_pen", "order_type", "weight" }.Select(c => Column(c, "T2")));
 
         Modals rejected = Run(() => Helper<DownloadOrderHelper>("wrong").DownloadOrder(ref refresh, ref count, ref known, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1)));
         Assert.False(refresh);

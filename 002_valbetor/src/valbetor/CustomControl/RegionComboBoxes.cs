@@ -37,7 +37,10 @@ namespace valbetor.CustomControl
         protected static void FillBelow(RegionComboBox box, string parentCode)
         {
             if (box == null) return;
+            // Clearing DataSource also clears DisplayMember, which the dialog set once.
+            string displayMember = box.DisplayMember;
             box.DataSource = parentCode == null ? null : gbRegionBiz.GetChildren(parentCode);
+            box.DisplayMember = displayMember;
             box.SelectedIndex = -1;
             box.Text = "";
         }

@@ -34,7 +34,8 @@ create table if not exists memory (
 );
 
 -- Orders: the columns the import writes (ImportOrdersFrm); a waybill number comes with the sorting
--- code (big_pen) and the sorting centre as "code,name" (child_logistic_id).
+-- code (big_pen) and the sorting centre as "code,name" (child_logistic_id). The order's weight is
+-- kept in weight (0 when it has none) and as given in cost_weight, which the export reads as text.
 create table if not exists ec_core_orderinfo (
     id integer primary key,
     tx_logistic_id text,
@@ -97,8 +98,8 @@ create table if not exists ec_core_orderinfo (
     send_time text,
     send_company text,
     send_person text,
-    volume_weight real,
-    cost_weight real,
+    volume_weight text,
+    cost_weight text,
     send_order_status text,
     save_in_time text,
     send_order_type text,

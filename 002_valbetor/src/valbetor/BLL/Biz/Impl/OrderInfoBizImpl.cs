@@ -13,11 +13,11 @@ namespace valbetor.BLL.Biz.Impl
         private const string InsertSql = "insert into ec_core_orderinfo (id, tx_logistic_id, mailNo, traderNo, customer_id, client_id, order_type, order_status, order_source, "
             + "sale_name, sale_mobile, sale_telphone, sale_prov, sale_city, sale_district, sale_address, sale_postcode, "
             + "buy_name, buy_mobile, buy_telphone, buy_prov, buy_city, buy_district, buy_address, buy_postcode, "
-            + "special, insurance_value, buy_service_fee, cost_weight, send_start_time, is_print, agency_fund, big_pen, item_name, item_number, remark, "
+            + "special, insurance_value, buy_service_fee, cost_weight, weight, send_start_time, is_print, agency_fund, big_pen, item_name, item_number, remark, "
             + "create_time, update_time, child_logistic_id) values (@id, @txLogisticId, @mailNo, @tradeNo, @customerId, @clientId, @orderType, 'N', @platform, "
             + "@saleName, @saleMobile, @saleTelphone, @saleProv, @saleCity, @saleDistrict, @saleAddress, @salePostcode, "
             + "@buyName, @buyMobile, @buyTelphone, @buyProv, @buyCity, @buyDistrict, @buyAddress, @buyPostcode, "
-            + "@special, @insuranceValue, @buyServiceFee, @costWeight, @senderTime, 'n', @agencyFund, @bigPen, @itemName, @itemNumber, @remark, "
+            + "@special, @insuranceValue, @buyServiceFee, @costWeight, ifnull(nullif(@costWeight, ''), 0), @senderTime, 'n', @agencyFund, @bigPen, @itemName, @itemNumber, @remark, "
             + "@createTime, @updateTime, @center)";
 
         public DataTable GetDataTable(string sql)
