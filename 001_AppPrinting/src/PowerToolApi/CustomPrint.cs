@@ -105,13 +105,7 @@ namespace Custom.PowerToolApi
                 document.DefaultPageSettings.Margins = new Margins(Hundredths(margins[0]), Hundredths(margins[2]), Hundredths(margins[1]), Hundredths(margins[3]));
                 document.PrinterSettings.Copies = copies;
                 document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, e.MarginBounds.Left, e.MarginBounds.Top);
-                if (withDialog && preview)
-                {
-                    if (!PrintSupport.DeviceReader.Helpers.GetIsValid<PrinterSettings>(document.PrinterSettings, 0, 0)) return CustomXmlPrintResult.CXPR_PRINTER_NOT_FOUND;
-                    using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document }) dialog.ShowDialog();
-                    return CustomXmlPrintResult.CXPR_OK;
-                }
-                if (withDialog)
+                if (withDialog && !preview)
                 {
                     using (PrintDialog dialog = new PrintDialog { Document = document })
                     {
@@ -119,6 +113,11 @@ namespace Custom.PowerToolApi
                     }
                 }
                 if (!PrintSupport.DeviceReader.Helpers.GetIsValid<PrinterSettings>(document.PrinterSettings, 0, 0)) return CustomXmlPrintResult.CXPR_PRINTER_NOT_FOUND;
+                if (withDialog && preview)
+                {
+                    using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document }) dialog.ShowDialog();
+                    return CustomXmlPrintResult.CXPR_OK;
+                }
                 PrinterResolution resolution = document.PrinterSettings.PrinterResolutions.Cast<PrinterResolution>().FirstOrDefault(r => r.Kind == (quality == Quality.Draft ? PrinterResolutionKind.Draft : PrinterResolutionKind.High));
                 if (resolution != null) document.DefaultPageSettings.PrinterResolution = resolution;
                 try

@@ -247,11 +247,6 @@ from ec_core_orderinfo where mailNo is null and is_print='n' and tx_logistic_id 
 
                 listOrder.Add(order);
             }
-            if (dictError.Count > 0)
-            {
-                dictError.Clear();
-                listErrorReason.Clear();
-            }
             // Orders are sent one at a time. A failure in one is caught and the loop moves on to
             // the next.
             for (int i = 0; i < listOrder.Count; i++)
