@@ -95,11 +95,16 @@ namespace App.Printing
                 reduced.Save(outputPath);
                 source.Dispose();
                 source = null;
+                reduced.Dispose();
                 reduced = null;
                 ditheredPath = outputPath;
             }
             catch (Exception)
             {
+                if (source != null)
+                    source.Dispose();
+                if (reduced != null)
+                    reduced.Dispose();
                 ditheredPath = path;
             }
         }
