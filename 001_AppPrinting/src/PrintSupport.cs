@@ -11,7 +11,7 @@ namespace App.Printing
 	internal sealed partial class PrintSupport
 	{
 		[DllImport("winspool.Drv", EntryPoint = "OpenPrinterW", SetLastError = true, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, ExactSpelling = true)]
-		public static extern bool OpenPrinter([MarshalAs(UnmanagedType.LPWStr)] [In] string p0, ref IntPtr p1, [In] long p2);
+		public static extern bool OpenPrinter([MarshalAs(UnmanagedType.LPWStr)] [In] string p0, ref IntPtr p1, [In] IntPtr p2);
 
 		[DllImport("winspool.Drv", EntryPoint = "ClosePrinter", SetLastError = true, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, ExactSpelling = true)]
 		public static extern bool ClosePrinter([In] IntPtr p0);
@@ -37,7 +37,7 @@ namespace App.Printing
 			DocInfo docInfo = default(DocInfo);
 			int num = 0;
 			bool result = false;
-			if (!PrintSupport.OpenPrinter(printerName, ref zero, 0L))
+			if (!PrintSupport.OpenPrinter(printerName, ref zero, IntPtr.Zero))
 			{
 				// When the open fails, no handle was obtained, so nothing needs closing.
 				return false;
