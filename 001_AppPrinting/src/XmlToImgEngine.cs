@@ -13,6 +13,8 @@ namespace App.Printing
 
 		private PrintSupport.DeviceReader.SignalHolder signalHolder;
 
+		private static int initThreadStarted;
+
 		[DllImport("customxmltoimg.dll", EntryPoint = "xmlToImgInitializeQtNoReturn", CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
 		private static extern void XmlToImgInitializeQtNoReturn();
 
@@ -99,11 +101,11 @@ namespace App.Printing
 		public XmlToImgEngine()
 		{
 			signalHolder = new PrintSupport.DeviceReader.SignalHolder();
-			if (IsSupported() && XmlToImgQtInitialized() == 0)
+			if (IsSupported() && XmlToImgQtInitialized() == 0 && Interlocked.CompareExchange(ref initThreadStarted, 1, 0) == 0)
 			{
-				// This block only runs when the runtime reports it has not started yet, so a
-				// second instance reuses the running runtime instead of starting another blocking
-				// thread.
+				// This block only runs when the runtime reports it has not started yet and no
+				// init thread has been started, so a second instance reuses the running runtime
+				// instead of starting another blocking thread.
 				signalHolder.Signal = new ManualResetEvent(initialState: false);
 				initThread = new Thread(InitializeNative);
 				// A background thread lets the process exit even though this thread stays inside
