@@ -76,7 +76,7 @@ namespace App.UndoHistory
 
             double height;
             if (double.IsNaN(RowColumnDefinitions.GetElementHeight(element, 183, 237)))
-                height = RowColumnDefinitions.GetElementHeight(element, 106, 49);
+                height = element.ActualHeight;
             else
                 height = RowColumnDefinitions.GetElementHeight(element, 534, 588);
 
@@ -372,7 +372,7 @@ namespace App.UndoHistory
 
             double height;
             if (double.IsNaN(RowColumnDefinitions.GetElementHeight(element, 34, 120)))
-                height = RowColumnDefinitions.GetElementHeight(element, 936, 1011);
+                height = element.ActualHeight;
             else
                 height = RowColumnDefinitions.GetElementHeight(element, 962, 920);
 
