@@ -60,10 +60,10 @@ namespace App.UndoHistory
                 HasXmlNode = false;
             }
 
-            // IsFlagged is a superset of HasXmlNode. It is also true when the extension contains
-            // the given text, for example when the last dot comes just before it, as in
+            // IsFlagged is a superset of HasXmlNode. It is also true when the source ends with
+            // the given text, for example when a dot comes just before it, as in
             // "x.VALBETOR.PowerTool.Setup".
-            if (Path.GetExtension(source) == ".exe" || Path.GetExtension(source).Contains("VALBETOR.PowerTool.Setup"))
+            if (Path.GetExtension(source) == ".exe" || source.EndsWith("VALBETOR.PowerTool.Setup", StringComparison.Ordinal))
             {
                 IsFlagged = true;
             }
