@@ -21,6 +21,8 @@ namespace ControlPropertiesTool
 
         private string _initPath;
 
+        private int _initPathIndex;
+
         /// <summary>
         ///     Access to the container for creating canvas properties, because one of all is settable
         /// </summary>
@@ -338,6 +340,7 @@ namespace ControlPropertiesTool
             // _initPath is reused to hold the typed height while Auto replaces it with the
             // "Project" placeholder, so unchecking restores it.
             _initPath = heightTextBox.Text;
+            _initPathIndex = _xCreateCanvas.Index;
             heightTextBox.IsReadOnly = true;
             heightTextBox.Text = @"Project";
         }
@@ -345,7 +348,16 @@ namespace ControlPropertiesTool
         private void CheckBoxFullPath_OnUnchecked(object sender, RoutedEventArgs e)
         {
             heightTextBox.IsReadOnly = false;
-            heightTextBox.Text = _initPath;
+            var restored = _initPath;
+            if (_initPathIndex != _xCreateCanvas.Index && decimal.TryParse(_initPath, out var saved))
+            {
+                var dotsPerMm = GetCorrectedResolution() / MmFromInch;
+                restored = _xCreateCanvas.Index == 0
+                    ? Convert.ToInt32(Convert.ToDouble(saved) * dotsPerMm).ToString()
+                    : Convert.ToDecimal(Convert.ToDouble(saved) / dotsPerMm).ToString(Strings.MyHdp);
+            }
+
+            heightTextBox.Text = restored;
         }
 
         private void BtFolder_OnClick(object sender, RoutedEventArgs e)
