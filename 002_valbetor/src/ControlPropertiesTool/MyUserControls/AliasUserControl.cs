@@ -19,7 +19,7 @@ namespace ControlPropertiesTool.MyUserControls
             // CheckBox already defaults to unchecked, so this raises no Unchecked event. The field
             // must therefore be locked explicitly below.
             StatusCheckBox.IsChecked = false;
-            currentName = "inv";
+            currentName = string.Empty;
             this.ValueTextBox.IsEnabled = false;
             this.ValueTextBox.IsReadOnly = true;
         }
@@ -75,7 +75,7 @@ namespace ControlPropertiesTool.MyUserControls
             this.ValueTextBox.IsEnabled = false;
             this.ValueTextBox.IsReadOnly = true;
             if (string.IsNullOrEmpty(Value) == false)
-                Value = "string.Empty";
+                Value = string.Empty;
         }
         /// <summary>
         /// Setting Handled to true drops the typed text whenever it matches the pattern, so those
