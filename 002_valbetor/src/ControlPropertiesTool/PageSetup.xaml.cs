@@ -81,7 +81,7 @@ namespace ControlPropertiesTool
         {
             // Only the typed fragment is checked, not the whole text. "1.5" passes here but fails
             // Convert.ToInt32 on OK.
-            bool v = !(new Regex("^[-+]?[0-9]*\\.?[0-9]*$")).IsMatch(l.Text);
+            bool v = (new Regex("^[-+]?[0-9]*\\.?[0-9]*$")).IsMatch(l.Text);
             l.Handled = !v;
         }
 
