@@ -60,7 +60,7 @@ namespace ControlPropertiesTool.Utils
         /// <param name="message"></param>
         public static void LogMessageOnFile(System.Exception exc)
         {
-            LogMessageOnFile(@"C:\Users\jdoe\AppData\Local\Temp\" + exc.Message);
+            LogMessageOnFile(exc.Message);
         }
     }
 }
