@@ -87,7 +87,7 @@ namespace ControlPropertiesTool.Utils
                 }
                 // The delta and completion handlers are wired only inside this range, the same
                 // range the anchor branches cover. Outside it the thumbs are shown but do nothing.
-                if (ControlElement.Rotation >= -360 && ControlElement.Rotation <= 360)
+                if (ControlElement.Rotation >= -360 && ControlElement.Rotation < 360)
                 {
                     handleState.Handle.DragDelta += new DragDeltaEventHandler(handleThumb_DragDelta);
                     handleState.Handle.DragCompleted += new DragCompletedEventHandler(thumb_DragCompleted);
@@ -308,14 +308,14 @@ namespace ControlPropertiesTool.Utils
             double totalWidth = 0;
             for (int i = 0; i < grid.ColumnDefinitions.Count; i++)
                 totalWidth += grid.ColumnDefinitions[i].ActualWidth;
-            double right = totalWidth - minX;
+            double right = totalWidth - maxX;
 
             double totalHeight = 0;
             for (int j = 0; j < grid.RowDefinitions.Count; j++)
                 totalHeight += grid.RowDefinitions[j].ActualHeight;
-            double bottom = totalHeight - minY;
+            double bottom = totalHeight - maxY;
 
-            var rect = new Thickness(maxX, maxY, right, bottom);
+            var rect = new Thickness(minX, minY, right, bottom);
             return rect;
         }
         #endregion
