@@ -535,8 +535,8 @@ namespace VALBETOR
                 {
                     MainGrid.MaxWidth = double.PositiveInfinity;
                     MainGrid.Width = double.NaN;
-                    // This assigns the grid's MaxHeight to the width cap.
-                    this.MaxWidth = MainGrid.MaxHeight;
+                    // This assigns the grid's actual width to the width cap.
+                    this.MaxWidth = MainGrid.ActualWidth;
                 }
             }
 
@@ -556,9 +556,12 @@ namespace VALBETOR
             }
             else
             {
-                // Name counters are reset only for a canvas not loaded from a file; ReadXml resets
-                // them itself before it reads.
-                ElementCache.ResetCounters();
+                // Name counters are reset only for a canvas not loaded from a file, and only on the
+                // real Loaded event; ReadXml resets them itself before it reads.
+                if (sender != null)
+                {
+                    ElementCache.ResetCounters();
+                }
             }
         }
 
@@ -1224,13 +1227,18 @@ namespace VALBETOR
         }
 
         /// <summary>
-        /// Runs the closing check first, then removes every child even when that check cancelled,
-        /// because Canvas1_Closing only sets e.Cancel and e is null here. The children are removed
-        /// one by one from index 0 until none are left.
+        /// Runs the closing check first, then removes every child only when that check did not
+        /// cancel. The children are removed one by one from index 0 until none are left.
         /// </summary>
         public void Close()
         {
-            Canvas1_Closing(null, null);
+            System.ComponentModel.CancelEventArgs closingArgs = new System.ComponentModel.CancelEventArgs();
+            Canvas1_Closing(null, closingArgs);
+
+            if (closingArgs.Cancel)
+            {
+                return;
+            }
 
             while (MainGrid.Children.Count > 0)
             {
