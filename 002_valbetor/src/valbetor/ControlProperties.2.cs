@@ -34,10 +34,9 @@ namespace VALBETOR {
                         var newCdefColl = new List<ColumnDefinition>();
                         bool allRequestedReceived = false;
 
-                        // The list is still empty here, so the counts match only when the grid has
-                        // no column definitions yet. In that case the loop has nothing to compare
-                        // and the flag stays true.
-                        if(newCdefColl.Count == parent.ColumnDefinitions.Count) {
+                        // The list is still empty here, and a grid with no column definitions yet
+                        // does not count as a match, so the flag stays false.
+                        if(newCdefColl.Count == parent.ColumnDefinitions.Count && parent.ColumnDefinitions.Count > 0) {
                             allRequestedReceived = true;
                             for(int i = 0; i < parent.ColumnDefinitions.Count; i++) {
                                 if(parent.ColumnDefinitions[i] != newCdefColl[i]) {
@@ -117,8 +116,8 @@ namespace VALBETOR {
                         bool allRequestedReceived = false;
 
                         // This comparison works the same way as the one for columns: with the list
-                        // still empty, it only matches when the grid has no row definitions.
-                        if(newRdefColl.Count == parent.RowDefinitions.Count) {
+                        // still empty, a grid with no row definitions does not count as a match.
+                        if(newRdefColl.Count == parent.RowDefinitions.Count && parent.RowDefinitions.Count > 0) {
                             allRequestedReceived = true;
                             for(int i = 0; i < parent.RowDefinitions.Count; i++) {
                                 if(parent.RowDefinitions[i] != newRdefColl[i]) {
