@@ -72,11 +72,11 @@ namespace VALBETOR
                             if (IControl.RowSpan > 1)
                             {
                                 rowOffset = 0;
-                                while (rowOffset < IControl.RowSpan)
+                                while (rowOffset < IControl.RowSpan && IControl.Row + rowOffset < grid.RowDefinitions.Count)
                                 {
                                     // Row + rowOffset must stay below RowDefinitions.Count, or
-                                    // this indexer throws; nothing here checks the span against
-                                    // the row count.
+                                    // this indexer throws; the loop condition checks the span
+                                    // against the row count.
                                     GridLength RowDef = grid.RowDefinitions[IControl.Row + rowOffset].Height;
                                     if (RowDef.IsStar)
                                     {
@@ -123,8 +123,8 @@ namespace VALBETOR
                                             grid.Height, false));
 
                     // Rounding before copying into MaxHeight fixes the grid at a whole-pixel
-                    // height. With an automatic height, the NaN is carried into both values.
-                    grid.Height = Math.Round(grid.Height);
+                    // height. With an automatic height, the actual rendered height is used.
+                    grid.Height = Math.Round(double.IsNaN(grid.Height) ? grid.ActualHeight : grid.Height);
                     grid.MaxHeight = grid.Height;
 
                     foreach (object InnerChild in grid.Children)
