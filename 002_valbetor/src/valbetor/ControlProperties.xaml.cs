@@ -98,7 +98,7 @@ namespace VALBETOR
       }
 
       bool changed = true;
-      // The list is only replaced when the count or any element name differs; keeping the existing
+      // The list is only replaced when the count or any element differs; keeping the existing
       // source avoids rebuilding the item containers when the same grid's children are shown
       // again.
       if (ColumnListView.ItemsSource != null && ColumnListView.Items.Count == childElements.Count)
@@ -106,7 +106,7 @@ namespace VALBETOR
         changed = false;
         for (int i = 0; i < childElements.Count; i++)
         {
-          if ((ColumnListView.Items[i] as FrameworkElement).Name != childElements[i].Name)
+          if (ColumnListView.Items[i] != (object)childElements[i])
           {
             changed = true;
             break;
