@@ -47,8 +47,8 @@ namespace VALBETOR.CustomControls
         private bool barcode_option3 = false;
         private bool _hidden = false;
         /// <summary>
-        /// Assigns val to each field listed in this body. Any field not assigned here keeps its
-        /// false initializer, so new AliasName(true) does not turn every marker on.
+        /// Assigns val to each marker field listed in this body, so new AliasName(true) turns
+        /// every marker on.
         /// </summary>
         public AliasName(bool val = false)
         {
@@ -74,6 +74,17 @@ namespace VALBETOR.CustomControls
             _barcode_value = val;
             _barcode_type = val;
             _barcode_vtext = val;
+            _barcode_line_length = val;
+            _barcode_line_thickness = val;
+            _barcode_stroke_thickness = val;
+            _barcode_line_style = val;
+            _barcode_corner_radius = val;
+            _barcode_print_settings = val;
+            barcode_input_mode = val;
+            barcode_primary = val;
+            barcode_option1 = val;
+            barcode_option2 = val;
+            barcode_option3 = val;
             _hidden = val;
         }
         /// <summary>
