@@ -41,7 +41,7 @@ namespace VALBETOR.CustomControls
 			get
             {
                 // This is rebuilt on every read, so current radius values always apply.
-                var rectGeo = new RectangleGeometry(new Rect(0, 0, this.Width, this.Height), RadiusX, RadiusY);
+                var rectGeo = new RectangleGeometry(new Rect(0, 0, double.IsNaN(this.Width) ? this.ActualWidth : this.Width, double.IsNaN(this.Height) ? this.ActualHeight : this.Height), RadiusX, RadiusY);
                 return rectGeo;
             }
 		}
@@ -50,7 +50,7 @@ namespace VALBETOR.CustomControls
         {
             get
             {
-                var rectGeo = new RectangleGeometry(new Rect(0, 0, this.Width, this.Height), RadiusX, RadiusY);
+                var rectGeo = new RectangleGeometry(new Rect(0, 0, double.IsNaN(this.Width) ? this.ActualWidth : this.Width, double.IsNaN(this.Height) ? this.ActualHeight : this.Height), RadiusX, RadiusY);
                 return rectGeo;
             }
         }
