@@ -443,7 +443,7 @@ namespace VALBETOR.CustomControls
 					GridLayoutHelper.ResetMargin(this, false);
 					this.SelectThisDeselectOthers();
 					OnPropertyChanged("Rotation");
-					OnPropertyChanged("Rotation");
+					OnPropertyChanged("UIRotation");
 				}
 			}
 		}
