@@ -177,7 +177,7 @@ namespace VALBETOR
 		// <summary>
 		// Converts to string.
 		// </summary>
-		public new string ToString()
+		public override string ToString()
 		{
             return FamilyName;
 		}
