@@ -520,9 +520,17 @@ namespace valbetor
             // SelectedValue is the ConfigId string. The delete button is enabled only while a
             // saved template is selected (see SetAllCheckBoxValue).
             string configId = cmbTempTypes.SelectedValue.ToString();
-            // del_excelconfigurationsNode catches its own exceptions, so the lines after it always
-            // run.
-            del_excelconfigurationsNode(configId);
+            // del_excelconfigurationsNode passes its exceptions on, so a failed delete stops here.
+            try
+            {
+                del_excelconfigurationsNode(configId);
+            }
+            catch (Exception ex)
+            {
+                log.WriteError(typeof(CustomImportOrdersFrm).Name, ex.ToString());
+                MessageBox.Show("删除失败");
+                return;
+            }
             MessageBox.Show("删除成功");
             RefreshData();
             // The cache is rebuilt from both XML files so the deleted template no longer appears
@@ -597,7 +605,7 @@ namespace valbetor
         /// <summary>
         /// Removes the first excel-configuration whose configId text equals configId, scanning from
         /// the last node, then saves the file. With no match the file is rewritten unchanged. Any
-        /// exception, such as a node lacking configId, is swallowed and the file is not saved.
+        /// exception, such as a node lacking configId, is passed to the caller and the file is not saved.
         /// </summary>
         private void del_excelconfigurationsNode(string configId)
         {
@@ -630,6 +638,7 @@ namespace valbetor
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1028,14 +1037,20 @@ namespace valbetor
         private void lbxCustomImportTemp_DrawItem(object sender, DrawItemEventArgs e)
         {
             //进行ListBox的背景色
-            e.Graphics.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
+            using (SolidBrush backBrush = new SolidBrush(e.BackColor))
+            {
+                e.Graphics.FillRectangle(backBrush, e.Bounds);
+            }
             // Index is -1 when there is no item to draw, for example in an empty list. Then only
             // the background and focus rectangle are painted.
             if (e.Index >= 0)
             {
-                StringFormat strFormat = new StringFormat();
-                strFormat.LineAlignment = StringAlignment.Center;
-                e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds, strFormat);
+                using (StringFormat strFormat = new StringFormat())
+                using (SolidBrush foreBrush = new SolidBrush(e.ForeColor))
+                {
+                    strFormat.LineAlignment = StringAlignment.Center;
+                    e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(), e.Font, foreBrush, e.Bounds, strFormat);
+                }
             }
             e.DrawFocusRectangle();
 
