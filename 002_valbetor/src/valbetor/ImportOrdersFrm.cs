@@ -857,8 +857,11 @@ namespace valbetor
                         catch (Exception ex)
                         {
                             // An exception outside the per-row catch undoes every insert of this
-                            // run; it is written to the log only, without a message box.
+                            // run; it is written to the log and every row is reported as not stored.
                             trans.Rollback();
+                            errorNum = list.Count;
+                            errorSb.Clear();
+                            list.ForEach(t => errorSb.Append(t.OrderNo + "  "));
                             log.WriteError(typeof(ImportOrdersFrm).Name, "导入淘宝模板失败：" + ex.Message);
                         }
                     }
@@ -1548,7 +1551,8 @@ namespace valbetor
             }
             //获取弹出对话框  
 
-            SaveFileDialog sfd = new SaveFileDialog();
+            using (SaveFileDialog sfd = new SaveFileDialog())
+            {
             sfd.Title = "保存文件";
             sfd.AddExtension = true;
             // Defaults the local file name to the template's display text, with the extension
@@ -1571,6 +1575,7 @@ namespace valbetor
                     MessageBox.Show("模板下载失败", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 }
+            }
             }
         }
 
