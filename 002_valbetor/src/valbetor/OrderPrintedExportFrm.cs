@@ -316,7 +316,7 @@ namespace valbetor
                 model.Src_store = rows[i]["Src_store"].ToString();
                 model.Tx_logistic_id = rows[i]["Tx_logistic_id"].ToString();
                 model.Volume_weight = rows[i]["Volume_weight"].ToString();
-                model.Weight = Convert.ToDouble(rows[i]["Weight"]);
+                model.Weight = rows[i]["Weight"] == DBNull.Value ? 0 : Convert.ToDouble(rows[i]["Weight"]);
                 list.Add(model);
             }
             return list;
@@ -340,7 +340,7 @@ namespace valbetor
                 model.Order_source = rows[i]["Order_source"].ToString();
                 model.Send_company = rows[i]["Send_company"].ToString();
                 model.Tx_logistic_id = rows[i]["Tx_logistic_id"].ToString();
-                model.Weight = Convert.ToDouble(rows[i]["Weight"]);
+                model.Weight = rows[i]["Weight"] == DBNull.Value ? 0 : Convert.ToDouble(rows[i]["Weight"]);
                 list.Add(model);
             }
             return list;
