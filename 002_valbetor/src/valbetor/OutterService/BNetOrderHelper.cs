@@ -403,7 +403,7 @@ tx_logistic_id in(";
                                     }
 
                                     s_request += "<serviceType>1</serviceType><flag>1</flag><sender><name>" +
-                                                       list_order[i].Sale_name + "</name>";
+                                                       System.Security.SecurityElement.Escape(list_order[i].Sale_name) + "</name>";
                                     // Blanks were already turned into "0" while mapping, so
                                     // IsNullOrEmpty cannot match a value set there; the check
                                     // catches the literal text NULL in any letter case, which is
@@ -432,8 +432,8 @@ tx_logistic_id in(";
                                     s_request += "<prov>" + list_order[i].Sale_prov + "</prov><city>" +
                                                 list_order[i].Sale_city + "," +
                                                 list_order[i].Sale_district + "</city><address>" +
-                                                list_order[i].Sale_address + "</address></sender>" +
-                                                "<receiver><name>" + list_order[i].Buy_name + "</name>";
+                                                System.Security.SecurityElement.Escape(list_order[i].Sale_address) + "</address></sender>" +
+                                                "<receiver><name>" + System.Security.SecurityElement.Escape(list_order[i].Buy_name) + "</name>";
 
                                     // Receiver postcode, telephone and mobile follow the same
                                     // NULL-to-0 rule as the sender fields.
@@ -460,12 +460,12 @@ tx_logistic_id in(";
                                     s_request += "<prov>" + list_order[i].Buy_prov + "</prov><city>" +
                                                 list_order[i].Buy_city + "," +
                                                 list_order[i].Buy_district + "</city><address>" +
-                                                list_order[i].Buy_address + "</address></receiver>" +
+                                                System.Security.SecurityElement.Escape(list_order[i].Buy_address) + "</address></receiver>" +
                                                 "<sendStartTime>2012-12-12 12:12:12</sendStartTime>" +
                                                 "<sendEndTime>2012-12-12 12:12:12</sendEndTime>" +
                                                 "<goodsValue>1</goodsValue>" +
                                                 "<items><item><itemName>" +
-                                                list_order[i].Item_name + "</itemName><number>" +
+                                                System.Security.SecurityElement.Escape(list_order[i].Item_name) + "</itemName><number>" +
                                                 list_order[i].Item_number + "</number>" +
                                                 "<itemValue>0</itemValue></item></items>";
 
@@ -478,7 +478,7 @@ tx_logistic_id in(";
                                     s_request += "<insuranceValue>" + list_order[i].InsuranceValue +
                                                  "</insuranceValue>" +
                                                  "<special>1</special>" +
-                                                 "<remark>" + list_order[i].Remark + "</remark></RequestOrder>";
+                                                 "<remark>" + System.Security.SecurityElement.Escape(list_order[i].Remark) + "</remark></RequestOrder>";
 
                                     // Logs the unsigned XML before sending, so the log holds each
                                     // order's request even if the POST fails.
@@ -538,6 +538,8 @@ tx_logistic_id in(";
 
                                     // 返回结果网页（html）代码
                                     string content2 = sr.ReadToEnd();
+                                    sr.Close();
+                                    response.Close();
 
                                     // The raw response is logged before parsing, so a response
                                     // that later fails to parse is still recorded.
@@ -1069,7 +1071,7 @@ tx_logistic_id in(";
                                     // Sender and receiver parts follow the same rules as in
                                     // UploadOrder.
                                     s_request += "</addedValueServices><sender><name>" +
-                                                       list_order[i].Sale_name + "</name>";
+                                                       System.Security.SecurityElement.Escape(list_order[i].Sale_name) + "</name>";
                                     if (string.IsNullOrEmpty(list_order[i].Sale_postcode) ||
                                         list_order[i].Sale_postcode.ToUpper() == "NULL")
                                         s_request += "<postCode>0</postCode>";
@@ -1087,8 +1089,8 @@ tx_logistic_id in(";
                                     s_request += "<prov>" + list_order[i].Sale_prov + "</prov><city>" +
                                                 list_order[i].Sale_city + "," +
                                                 list_order[i].Sale_district + "</city><address>" +
-                                                list_order[i].Sale_address + "</address></sender>" +
-                                                "<receiver><name>" + list_order[i].Buy_name + "</name>";
+                                                System.Security.SecurityElement.Escape(list_order[i].Sale_address) + "</address></sender>" +
+                                                "<receiver><name>" + System.Security.SecurityElement.Escape(list_order[i].Buy_name) + "</name>";
 
                                     if (string.IsNullOrEmpty(list_order[i].Buy_postcode) ||
                                         list_order[i].Buy_postcode.ToUpper() == "NULL")
@@ -1114,7 +1116,7 @@ tx_logistic_id in(";
                                     s_request += "<prov>" + list_order[i].Buy_prov + "</prov><city>" +
                                                 list_order[i].Buy_city + "," +
                                                 list_order[i].Buy_district + "</city><address>" +
-                                                list_order[i].Buy_address + "</address></receiver>" +
+                                                System.Security.SecurityElement.Escape(list_order[i].Buy_address) + "</address></receiver>" +
                                                 "<sendStartTime>2012-12-12 12:12:12</sendStartTime>" +
                                                 "<sendEndTime>2012-12-12 12:12:12</sendEndTime>" +
                                                 "<goodsValue>1</goodsValue>" +
@@ -1122,11 +1124,11 @@ tx_logistic_id in(";
                                                 "<itemsValue>1</itemsValue>" +
                                                 "<itemsWeight>" + list_order[i].Cost_weight + "</itemsWeight>" +
                                                 "<items><item><itemName>" +
-                                                list_order[i].Item_name + "</itemName><number>" +
+                                                System.Security.SecurityElement.Escape(list_order[i].Item_name) + "</itemName><number>" +
                                                 list_order[i].Item_number + "</number>" +
                                                 "<itemValue>0</itemValue></item></items>" +
                                                 "<special>1</special>" +
-                                                "<remark>" + list_order[i].Remark + "</remark>" +
+                                                "<remark>" + System.Security.SecurityElement.Escape(list_order[i].Remark) + "</remark>" +
                                                 "<insuranceValue>" + list_order[i].InsuranceValue + "</insuranceValue>" +
                                                 "<totalServiceFee>0</totalServiceFee><codSplitFee>0</codSplitFee>" +
                                                 "</RequestOrder>";
@@ -1183,6 +1185,8 @@ tx_logistic_id in(";
 
                                     // 返回结果网页（html）代码
                                     string content2 = sr.ReadToEnd();
+                                    sr.Close();
+                                    response.Close();
 
                                     log.WriteInfo(typeof(BUploadOrderHelper).Name, "-------------------B网响应报文--------------\r\n" + content2, 1);
 
