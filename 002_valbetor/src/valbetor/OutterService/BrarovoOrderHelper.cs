@@ -71,9 +71,12 @@ namespace valbetor.OutterService
                 stream.Write(bytePara, 0, bytePara.Length);
                 stream.Close();
 
-                HttpWebResponse response = (HttpWebResponse)req.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                string result = reader.ReadToEnd();
+                string result;
+                using (HttpWebResponse response = (HttpWebResponse)req.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                {
+                    result = reader.ReadToEnd();
+                }
 
                 log.WriteInfo(typeof(BrarovoOrderHelper).Name, "-------------------BRAROVO响应报文--------------\r\n" + result);
                 int indexStart = result.IndexOf("<success>");
