@@ -111,11 +111,12 @@ namespace valbetor.OutterService
                 newStream_requestDownloadOrderXml.Close();
 
                 //发送请求和获取响应
-                HttpWebResponse res_requestDownloadOrderXml = (HttpWebResponse)req_requestDownloadOrderXml.GetResponse();
-
-                StreamReader sr_responseOrderXml = new StreamReader(res_requestDownloadOrderXml.GetResponseStream(), Encoding.UTF8);
-
-                string responseOrderXml = sr_responseOrderXml.ReadToEnd();
+                string responseOrderXml;
+                using (HttpWebResponse res_requestDownloadOrderXml = (HttpWebResponse)req_requestDownloadOrderXml.GetResponse())
+                using (StreamReader sr_responseOrderXml = new StreamReader(res_requestDownloadOrderXml.GetResponseStream(), Encoding.UTF8))
+                {
+                    responseOrderXml = sr_responseOrderXml.ReadToEnd();
+                }
 
                 // The log entry is named from today's date plus the start and end of the window,
                 // so each window's reply is kept separately.
