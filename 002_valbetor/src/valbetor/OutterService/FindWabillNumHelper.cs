@@ -112,9 +112,12 @@ namespace valbetor.OutterService
             //发送请求和获取响应
             HttpWebResponse res_requestDownloadOrderXml = (HttpWebResponse)req_requestDownloadOrderXml.GetResponse();
 
-            StreamReader sr_responseOrderXml = new StreamReader(res_requestDownloadOrderXml.GetResponseStream(), Encoding.UTF8);
-
-            string responseOrderXml = sr_responseOrderXml.ReadToEnd();
+            string responseOrderXml;
+            using (res_requestDownloadOrderXml)
+            using (StreamReader sr_responseOrderXml = new StreamReader(res_requestDownloadOrderXml.GetResponseStream(), Encoding.UTF8))
+            {
+                responseOrderXml = sr_responseOrderXml.ReadToEnd();
+            }
             log.WriteInfo(typeof(BUploadOrderHelper).Name, "-------------------查询单号余量响应报文--------------\r\n" + responseOrderXml, 1);
             //获取成功状态及原因
             int StartIndex = responseOrderXml.IndexOf("<success>");
