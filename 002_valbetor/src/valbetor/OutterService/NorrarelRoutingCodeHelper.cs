@@ -95,22 +95,23 @@ namespace valbetor.OutterService
 
                                 try
                                 {
-                                    // A BusinessException from the update is swallowed, so the
+                                    // A BusinessException from the update is logged and not rethrown, so the
                                     // item error check below still runs.
                                     orderInfoBiz.UpdateBigpen(orderInfo);
                                 }
-                                catch (BusinessException)
+                                catch (BusinessException ex)
                                 {
+                                    log.WriteError(typeof(NorrarelRoutingCodeHelper).Name, "------------更新短地址失败, 订单ID：" + orderId + ";错误原因：" + ex.Message);
                                 }
                             }
+                        }
 
-                            // This check runs only for an item marked Success, so one item can
-                            // both store a short address and log an error code.
-                            if (!string.IsNullOrWhiteSpace(routingResponseItem.ErrorCode))
-                            {
-                                log.WriteError(typeof(NorrarelRoutingCodeHelper).Name, "------------未能正确匹配三段码, 错误编码：" + routingResponseItem.ErrorCode + ";错误原因："
-                                    + routingResponseItem.ErrorMsg);
-                            }
+                        // This check runs for every first item, so one item can
+                        // both store a short address and log an error code.
+                        if (!string.IsNullOrWhiteSpace(routingResponseItem.ErrorCode))
+                        {
+                            log.WriteError(typeof(NorrarelRoutingCodeHelper).Name, "------------未能正确匹配三段码, 错误编码：" + routingResponseItem.ErrorCode + ";错误原因："
+                                + routingResponseItem.ErrorMsg);
                         }
                     }
                 }
