@@ -87,6 +87,8 @@ namespace valbetor.OutterService
             HttpWebResponse response = (HttpWebResponse)req.GetResponse();
             StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
             string result = reader.ReadToEnd();
+            reader.Close();
+            response.Close();
             log.WriteInfo(typeof(SyncSurfaceBillHelper).Name, result);
             // This reply is checked before any parsing, because it is returned as -1 rather than
             // as a count.
@@ -205,6 +207,8 @@ namespace valbetor.OutterService
                     response = (HttpWebResponse)req.GetResponse();
                     reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
                     result = reader.ReadToEnd();
+                    reader.Close();
+                    response.Close();
                     log.WriteInfo(typeof(SyncSurfaceBillHelper).Name, result);
                 }
             }
