@@ -181,9 +181,9 @@ namespace valbetor
                 return;
             }
 
-            // This test is untrimmed while the format checks below trim first, so a field holding
-            // only spaces counts as filled here and is skipped by them.
-            if (string.IsNullOrEmpty(txtMobile.Text) && string.IsNullOrEmpty(txtTelphone.Text))
+            // This test trims first, as the format checks below do, so a field holding only spaces
+            // counts as empty here.
+            if (string.IsNullOrEmpty(txtMobile.Text.Trim()) && string.IsNullOrEmpty(txtTelphone.Text.Trim()))
             {
                 MessageBox.Show("发件人手机电话必须填一个");
                 return;
