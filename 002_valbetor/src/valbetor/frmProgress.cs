@@ -40,18 +40,17 @@ namespace valbetor
 			this.log.WriteError(typeof(frmProgress).Name, "==========>entering frmProgress SetProgressValue");
 			try
 			{
-				this.progressDownload.Value = 0;
+				this.SetBarValue(0);
 				// HttpRuntime.Cache is assigned as CacheManager's cache when none is set yet,
 				// before the sync helpers run.
 				if (null == CacheManager.cache)
 				{
 					CacheManager.cache = System.Web.HttpRuntime.Cache;
 				}
-				// The loop leaves the bar at 19; because it runs on the UI thread without
-				// yielding, the values in between may never be painted.
+				// The loop leaves the bar at 19; each value is set on the UI thread.
 				for (int i = 0; i < 20; i++)
 				{
-					this.progressDownload.Value = i;
+					this.SetBarValue(i);
 				}
 				try
 				{
@@ -63,7 +62,7 @@ namespace valbetor
 					this.log.WriteError(base.GetType().Name, "产品信息同步失败");
 					this.log.WriteError(base.GetType().Name, ex.Message);
 				}
-				this.progressDownload.Value = 50;
+				this.SetBarValue(50);
 				try
 				{
 					UpdateEIPortRouteHelper updateEIPortRouteHelper = new UpdateEIPortRouteHelper();
@@ -76,12 +75,15 @@ namespace valbetor
 				}
 				// Resources are chosen by the current UI culture name, for example zh-CN, and then
 				// loaded.
-				ResourceHelper.SelectLang(Thread.CurrentThread.CurrentUICulture.Name);
-				ResourceHelper.LoadResourceInfos();
-				this.progressDownload.Value = 100;
-				// This is reached only if resource loading does not throw; otherwise the outer
-				// catch logs the error and the dialog stays open with no result set.
-				base.DialogResult = DialogResult.OK;
+				base.Invoke((MethodInvoker)delegate
+				{
+					ResourceHelper.SelectLang(Thread.CurrentThread.CurrentUICulture.Name);
+					ResourceHelper.LoadResourceInfos();
+					this.progressDownload.Value = 100;
+					// This is reached only if resource loading does not throw; otherwise the outer
+					// catch logs the error and the dialog stays open with no result set.
+					this.DialogResult = DialogResult.OK;
+				});
 			}
 			catch (Exception ex)
 			{
@@ -92,9 +94,14 @@ namespace valbetor
 		private void pullPortRouteInfos_DoWork(object sender, DoWorkEventArgs e)
 		{
 			this.log.WriteError(typeof(frmProgress).Name, "==========>entering frmProgress pullPortRouteInfos_DoWork");
-			// Invoke blocks the worker thread until SetProgressValue has finished on the UI
+			// SetProgressValue runs on the worker thread and marshals UI updates to the UI
 			// thread.
-			base.Invoke(new SetProgressValueEnvent(this.SetProgressValue));
+			this.SetProgressValue();
+		}
+
+		private void SetBarValue(int value)
+		{
+			base.Invoke((MethodInvoker)delegate { this.progressDownload.Value = value; });
 		}
 
 		protected override void Dispose(bool disposing)

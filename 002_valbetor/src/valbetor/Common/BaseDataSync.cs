@@ -52,9 +52,3 @@ namespace valbetor.Common
         }
     }
 }
-
-namespace valbetor
-{
-    /// <summary>The progress dialog's step run on the UI thread.</summary>
-    public delegate void SetProgressValueEnvent();
-}
