@@ -232,7 +232,7 @@ namespace valbetor
             // Order matters: at least one of mobile or telephone is required. A non-blank mobile
             // must pass IsMobileOrPhone and then be exactly 11 characters after trimming, and a
             // non-blank telephone must pass IsTelephone. The province must not be empty.
-            if (string.IsNullOrEmpty(txtBuyMobile.Text) && string.IsNullOrEmpty(txtBuyTelphone.Text))
+            if (string.IsNullOrEmpty(txtBuyMobile.Text.Trim()) && string.IsNullOrEmpty(txtBuyTelphone.Text.Trim()))
             {
                 MessageBox.Show("收件人手机电话必须填一个");
             }
