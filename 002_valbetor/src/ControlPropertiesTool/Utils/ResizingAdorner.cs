@@ -433,7 +433,7 @@ namespace ControlPropertiesTool.Utils
                 double t = RowColumnDefinitions.GetElementHeight(adornedControl, 604, 518);
                 if (t.Equals(double.NaN))
                 {
-                    adornedElementHeight = RowColumnDefinitions.GetElementHeight(adornedControl, 685, 758);
+                    adornedElementHeight = adornedControl.ActualHeight;
                 }
                 else
                 {
@@ -484,7 +484,7 @@ namespace ControlPropertiesTool.Utils
             }
             if (RowColumnDefinitions.GetElementHeight(element, 559, 629).Equals(double.NaN))
             {
-                element.Height = Convert.ToInt32(RowColumnDefinitions.GetElementHeight(element, 135, 220));
+                element.Height = Convert.ToInt32(element.ActualHeight);
 
                 // Once a fixed height is set, AutoHeight is turned off so the control does not
                 // size itself again and override the drag.
