@@ -31,6 +31,7 @@ public class AddressBookTests
         const string save = "btnSaveAddressBook_Click";
         Assert.Equal("发件人姓名不能为空", Save(form, save));
         Assert.Equal("发件人手机电话必须填一个", Save(form, save, "txtSender", "张三"));
+        Assert.Equal("发件人手机电话必须填一个", Save(form, save, "txtMobile", " ", "txtTelphone", " "));
         Assert.Equal("手机号填写不正确，请重新输入", Save(form, save, "txtMobile", "12345"));
         Assert.Equal("手机号不等于11位，请重新输入", Save(form, save, "txtMobile", "010-12345678"));
         Assert.Equal("电话号码必须由区号-数字组成，请重新输入", Save(form, save, "txtMobile", "13800000001", "txtTelphone", "12345678"));
@@ -76,6 +77,10 @@ public class AddressBookTests
         FreshDatabase();
         const string save = "btnBuyAddressBook_Click";
         string[] fields = { "txtBuyName", "李四", "txtBuyMobile", "13900000002", "cmbBuyProv", "北京市", "cmbBuyCity", "北京市", "cmbBuyDistrict", "海淀区", "txtBuyAddress", "中关村1号" };
+        ReceiverAddressBookFrm blank = new ReceiverAddressBookFrm { AddressBookType = AddressBookType.Add, ListProvOnit = Provinces() };
+        blank.Show();
+        Assert.Equal("收件人手机电话必须填一个", Save(blank, save, fields.Take(2).Concat(new[] { "txtBuyMobile", " ", "txtBuyTelphone", " " }).ToArray()));
+        blank.Dispose();
         for (int attempt = 0; attempt < 2; attempt++)
         {
             ReceiverAddressBookFrm form = new ReceiverAddressBookFrm { AddressBookType = AddressBookType.Add, ListProvOnit = Provinces() };

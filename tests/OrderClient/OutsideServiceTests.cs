@@ -80,6 +80,7 @@ public class OutsideServiceTests : IDisposable
     public void BNetOrdersGetWaybillNumbersAndARejectedSignatureIsReported()
     {
         StoreOrders("T1", "T2");
+        Scalar("update ec_core_orderinfo set buy_name = '李&四'");
         Modals rejected = Run(() => Helper<BNetOrderHelper>("wrong").UploadOrder("T1"));
         Assert.Contains("B网拉取单号失败，订单号：T1", rejected.Messages.Single());
         Assert.Equal("", Column("mailNo", "T1"));
