@@ -1553,29 +1553,29 @@ namespace valbetor
 
             using (SaveFileDialog sfd = new SaveFileDialog())
             {
-            sfd.Title = "保存文件";
-            sfd.AddExtension = true;
-            // Defaults the local file name to the template's display text, with the extension
-            // added from DefaultExt.
-            sfd.FileName = cmbTempTypes.Text;
-            sfd.DefaultExt = Extension;
-            sfd.Filter = Filter;
-            if (sfd.ShowDialog() == DialogResult.OK)
-            {
-
-                string localFilePath = sfd.FileName.ToString(); //获取下载文件的路径  
-                // Server address and user name come from app settings and the password from
-                // ExtModel.config; the helper's true or false result chooses the message.
-                if (FTPHelper.DownloadFileFromFtp(localFilePath, name, ConfigurationManager.AppSettings["ftp_url"], ConfigurationManager.AppSettings["ftp_username"], ExtModel.config.ftp_password))
+                sfd.Title = "保存文件";
+                sfd.AddExtension = true;
+                // Defaults the local file name to the template's display text, with the extension
+                // added from DefaultExt.
+                sfd.FileName = cmbTempTypes.Text;
+                sfd.DefaultExt = Extension;
+                sfd.Filter = Filter;
+                if (sfd.ShowDialog() == DialogResult.OK)
                 {
-                    MessageBox.Show("模板下载成功", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                }
-                else
-                {
-                    MessageBox.Show("模板下载失败", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
+                    string localFilePath = sfd.FileName.ToString(); //获取下载文件的路径  
+                    // Server address and user name come from app settings and the password from
+                    // ExtModel.config; the helper's true or false result chooses the message.
+                    if (FTPHelper.DownloadFileFromFtp(localFilePath, name, ConfigurationManager.AppSettings["ftp_url"], ConfigurationManager.AppSettings["ftp_username"], ExtModel.config.ftp_password))
+                    {
+                        MessageBox.Show("模板下载成功", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    else
+                    {
+                        MessageBox.Show("模板下载失败", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                    }
                 }
-            }
             }
         }
 

@@ -110,10 +110,8 @@ namespace valbetor.OutterService
             newStream_requestDownloadOrderXml.Close();
 
             //发送请求和获取响应
-            HttpWebResponse res_requestDownloadOrderXml = (HttpWebResponse)req_requestDownloadOrderXml.GetResponse();
-
             string responseOrderXml;
-            using (res_requestDownloadOrderXml)
+            using (HttpWebResponse res_requestDownloadOrderXml = (HttpWebResponse)req_requestDownloadOrderXml.GetResponse())
             using (StreamReader sr_responseOrderXml = new StreamReader(res_requestDownloadOrderXml.GetResponseStream(), Encoding.UTF8))
             {
                 responseOrderXml = sr_responseOrderXml.ReadToEnd();
