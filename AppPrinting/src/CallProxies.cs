@@ -10,7 +10,7 @@ namespace App.Printing
     // Call proxies that the obfuscator put in place of plain framework calls; each makes that call.
     internal sealed partial class PrintSupport
     {
-        internal static object ႰႨ<T0, T1>(T1 key, T0 name, int key1, int key2) where T0 : class
+        internal static object GetRegistryValue<T0, T1>(T1 key, T0 name, int key1, int key2) where T0 : class
         {
             return ((RegistryKey)(object)key).GetValue(name as string);
         }
@@ -24,12 +24,12 @@ namespace App.Printing
         {
             internal sealed partial class Helpers
             {
-                internal static int ႨႤ<T0>(T0 collection, char key1, char key2) where T0 : ManagementObjectCollection
+                internal static int GetCount<T0>(T0 collection, char key1, char key2) where T0 : ManagementObjectCollection
                 {
                     return collection.Count;
                 }
 
-                internal static bool ႨႨ<T0, T1>(T1 first, T0 second, int key1, int key2) where T0 : class where T1 : class
+                internal static bool AreStringsEqual<T0, T1>(T1 first, T0 second, int key1, int key2) where T0 : class where T1 : class
                 {
                     return (string)(object)first == (string)(object)second;
                 }
@@ -42,22 +42,22 @@ namespace DeepSeaObfuscator
 {
     internal sealed partial class ObfuscateAssemblyAttribute : Attribute
     {
-        internal static ManagementObjectCollection.ManagementObjectEnumerator Ⴅ<T0>(T0 collection, int key1, int key2) where T0 : ManagementObjectCollection
+        internal static ManagementObjectCollection.ManagementObjectEnumerator GetEnumerator<T0>(T0 collection, int key1, int key2) where T0 : ManagementObjectCollection
         {
             return collection.GetEnumerator();
         }
 
-        internal static object ႨႷ<T0>(T0 port, int key1, char key2) where T0 : SerialPort
+        internal static object GetHandshake<T0>(T0 port, int key1, char key2) where T0 : SerialPort
         {
             return port.Handshake;
         }
 
-        internal static object ႨႠ<T0>(T0 exception, int key1, int key2) where T0 : Exception
+        internal static object GetMessage<T0>(T0 exception, int key1, int key2) where T0 : Exception
         {
             return exception.Message;
         }
 
-        internal static RegistryKey ႳႣ<T0, T1>(T0 root, T1 path, RegistryKeyPermissionCheck check, RegistryRights rights, char key1, int key2) where T1 : class
+        internal static RegistryKey OpenSubKey<T0, T1>(T0 root, T1 path, RegistryKeyPermissionCheck check, RegistryRights rights, char key1, int key2) where T1 : class
         {
             return ((RegistryKey)(object)root).OpenSubKey(path as string, check, rights);
         }

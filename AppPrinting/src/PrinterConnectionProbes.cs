@@ -8,7 +8,7 @@ namespace App.Printing
     internal static partial class Payloads
     {
         /// <summary>Serial probe: the port type, and through portName the serial port.</summary>
-        internal static string Ⴜ(string printerName, ref string portName)
+        internal static string ProbeSerial(string printerName, ref string portName)
         {
             object found = PrinterScanner.ResolvePrinter(printerName, out PrinterCommType commType);
             if (commType != PrinterCommType.SERIAL) return null;
@@ -20,17 +20,17 @@ namespace App.Printing
     internal static partial class ResourceTable
     {
         /// <summary>USB probe: the port type, or null when the printer is not on USB.</summary>
-        internal static string ႷႥ(string printerName)
+        internal static string ProbeUsb(string printerName)
         {
             PrinterScanner.ResolvePrinter(printerName, out PrinterCommType commType);
             return commType == PrinterCommType.USB ? commType.ToString() : null;
         }
     }
 
-    internal static class ႠႥ
+    internal static class NetworkProbe
     {
         /// <summary>Network probe: the address and port that ResolvePrinter joins with its separator.</summary>
-        internal static bool Ⴅ(string printerName, out string address, out int port)
+        internal static bool TryGetAddress(string printerName, out string address, out int port)
         {
             address = null;
             port = 0;

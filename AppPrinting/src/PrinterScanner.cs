@@ -32,14 +32,14 @@ namespace App.Printing
             // The count is taken on the first query's collection, but every loop below asks
             // printerClass for a new collection. A printer added or removed between the two calls
             // can make the count and the loops disagree.
-            if (PrintSupport.DeviceReader.Helpers.ႨႤ<ManagementObjectCollection>(printers, 'Λ', 'β') != 0)
+            if (PrintSupport.DeviceReader.Helpers.GetCount<ManagementObjectCollection>(printers, 'Λ', 'β') != 0)
             {
                 PrintSupport.WriteMessage<string>(PrintSupport.DeviceReader.DecodeString(6, 7, 'õ', 2021679537), 632, 542);
                 PrintSupport.WriteMessage<string>(DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585915043, 6, null), 37, 67);
 
                 // Each section fetches its own collection so that each loop gets a fresh
                 // enumerator. The using block disposes the enumerator even when a write throws.
-                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, '˲', 643), 228, 194))
+                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, '˲', 643), 228, 194))
                 {
                     while (enumerator.MoveNext())
                     {
@@ -50,7 +50,7 @@ namespace App.Printing
 
                 PrintSupport.WriteMessage<string>(PrintSupport.DeviceReader.DecodeString(7, 4, '"', 2021679566), 22, 112);
 
-                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'ɢ', 531), 580, 610))
+                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'ɢ', 531), 580, 610))
                 {
                     while (enumerator.MoveNext())
                     {
@@ -72,7 +72,7 @@ namespace App.Printing
                         object[] values = new object[7];
                         values[0] = PrintSupport.ToStringValue<object>(PrintSupport.DeviceReader.ReadManagementValue<ManagementBaseObject, string>(printer, DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585916007, 1, null), 'á', 167), 750, 'ʁ');
                         values[1] = PrintSupport.DeviceReader.Helpers.Converters.ReadPortName<SerialPort>(serialPort, 146, 134);
-                        values[2] = PrintSupport.ToStringValue<object>(DeepSeaObfuscator.ObfuscateAssemblyAttribute.ႨႷ<SerialPort>(serialPort, 609, 'Ȏ'), 578, 'ȭ');
+                        values[2] = PrintSupport.ToStringValue<object>(DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetHandshake<SerialPort>(serialPort, 609, 'Ȏ'), 578, 'ȭ');
                         values[3] = PrintSupport.DeviceReader.GetStopBits<SerialPort>(serialPort, 'Ȕ', 584);
                         values[4] = PrintSupport.DeviceReader.GetDataBits<SerialPort>(serialPort, 486, 'Ǵ');
                         values[5] = PrintSupport.DeviceReader.Helpers.Converters.ReadParity<SerialPort>(serialPort, 'ȿ', 'Ȱ');
@@ -85,16 +85,16 @@ namespace App.Printing
 
                 // The port-matching section runs only when the port query returned at least one
                 // instance. An empty port list still leaves its heading printed above.
-                if (PrintSupport.DeviceReader.Helpers.ႨႤ<ManagementObjectCollection>(ports, 'o', 'F') != 0)
+                if (PrintSupport.DeviceReader.Helpers.GetCount<ManagementObjectCollection>(ports, 'o', 'F') != 0)
                 {
                     // This is a nested scan. The port query runs once per printer, so with 5
                     // printers and 8 ports there are 5 port queries and 40 comparisons.
-                    using (ManagementObjectCollection.ManagementObjectEnumerator printerEnumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'ɟ', 558), 760, 734))
+                    using (ManagementObjectCollection.ManagementObjectEnumerator printerEnumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'ɟ', 558), 760, 734))
                     {
                         while (printerEnumerator.MoveNext())
                         {
                             ManagementObject printer = (ManagementObject)printerEnumerator.Current;
-                            using (ManagementObjectCollection.ManagementObjectEnumerator portEnumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(portClass, 'ɩ', 536), 954, 924))
+                            using (ManagementObjectCollection.ManagementObjectEnumerator portEnumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(portClass, 'ɩ', 536), 954, 924))
                             {
                                 while (portEnumerator.MoveNext())
                                 {
@@ -104,7 +104,7 @@ namespace App.Printing
                                     // A row is written only when the printer's port value and the
                                     // port's name pass this comparison. A printer can therefore
                                     // produce zero rows, or several if more than one port passes.
-                                    if (!PrintSupport.DeviceReader.Helpers.ႨႨ<string, string>(printerPort, portName, 418, 485))
+                                    if (!PrintSupport.DeviceReader.Helpers.AreStringsEqual<string, string>(printerPort, portName, 418, 485))
                                     {
                                         continue;
                                     }
@@ -125,7 +125,7 @@ namespace App.Printing
 
                 PrintSupport.WriteMessage<string>(PrintSupport.DeviceReader.Helpers.Ⴄ(2, 1035596686, typeof(BitmapDitherer.BitmapInfo)), 773, 867);
 
-                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'Λ', 1002), 1017, 991))
+                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'Λ', 1002), 1017, 991))
                 {
                     while (enumerator.MoveNext())
                     {
@@ -214,19 +214,19 @@ namespace App.Printing
             ManagementClass portClass = new ManagementClass(DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585915933, 5, null));
             ManagementObjectCollection ports = PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(portClass, 'ˋ', 698);
 
-            if (PrintSupport.DeviceReader.Helpers.ႨႤ<ManagementObjectCollection>(printers, 'ʬ', 'ʅ') != 0)
+            if (PrintSupport.DeviceReader.Helpers.GetCount<ManagementObjectCollection>(printers, 'ʬ', 'ʅ') != 0)
             {
                 PrintSupport.WriteMessage<string>(PrintSupport.DeviceReader.DecodeString(8, 2, '\'', 2021679540), 887, 785);
                 PrintSupport.WriteMessage<string>(PrintSupport.DeviceReader.DecodeString(4, 1, '½', 2021679563), 6, 96);
 
-                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'ʹ', 773), 962, 996))
+                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'ʹ', 773), 962, 996))
                 {
                     while (enumerator.MoveNext())
                     {
                         ManagementObject printer = (ManagementObject)enumerator.Current;
                         // Printers not matching printerName are skipped before the serial check,
                         // so only the named printer can produce a row.
-                        if (!PrintSupport.DeviceReader.Helpers.ႨႨ<string, string>(printerName, PrintSupport.ToStringValue<object>(PrintSupport.DeviceReader.ReadManagementValue<ManagementBaseObject, string>(printer, DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585916003, 5, null), '\u0008', 78), 761, 'ʖ'), 35, 100))
+                        if (!PrintSupport.DeviceReader.Helpers.AreStringsEqual<string, string>(printerName, PrintSupport.ToStringValue<object>(PrintSupport.DeviceReader.ReadManagementValue<ManagementBaseObject, string>(printer, DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585916003, 5, null), '\u0008', 78), 761, 'ʖ'), 35, 100))
                         {
                             continue;
                         }
@@ -239,7 +239,7 @@ namespace App.Printing
                         object[] values = new object[7];
                         values[0] = PrintSupport.ToStringValue<object>(PrintSupport.DeviceReader.ReadManagementValue<ManagementBaseObject, string>(printer, DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585916004, 2, null), 'ɓ', 533), 709, 'ʪ');
                         values[1] = PrintSupport.DeviceReader.Helpers.Converters.ReadPortName<SerialPort>(serialPort, 146, 134);
-                        values[2] = PrintSupport.ToStringValue<object>(DeepSeaObfuscator.ObfuscateAssemblyAttribute.ႨႷ<SerialPort>(serialPort, 889, '̖'), 725, 'ʺ');
+                        values[2] = PrintSupport.ToStringValue<object>(DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetHandshake<SerialPort>(serialPort, 889, '̖'), 725, 'ʺ');
                         values[3] = PrintSupport.DeviceReader.GetStopBits<SerialPort>(serialPort, 'ʿ', 739);
                         values[4] = PrintSupport.DeviceReader.GetDataBits<SerialPort>(serialPort, 153, '\u008B');
                         values[5] = PrintSupport.DeviceReader.Helpers.Converters.ReadParity<SerialPort>(serialPort, 'Ĝ', 'ē');
@@ -252,18 +252,18 @@ namespace App.Printing
 
                 // The port rows depend on a non-empty port query. The heading above is printed
                 // either way.
-                if (PrintSupport.DeviceReader.Helpers.ႨႤ<ManagementObjectCollection>(ports, '̸', '̑') != 0)
+                if (PrintSupport.DeviceReader.Helpers.GetCount<ManagementObjectCollection>(ports, '̸', '̑') != 0)
                 {
-                    using (ManagementObjectCollection.ManagementObjectEnumerator printerEnumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'Ť', 277), 627, 597))
+                    using (ManagementObjectCollection.ManagementObjectEnumerator printerEnumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'Ť', 277), 627, 597))
                     {
                         while (printerEnumerator.MoveNext())
                         {
                             ManagementObject printer = (ManagementObject)printerEnumerator.Current;
-                            if (!PrintSupport.DeviceReader.Helpers.ႨႨ<string, string>(printerName, PrintSupport.ToStringValue<object>(PrintSupport.DeviceReader.ReadManagementValue<ManagementBaseObject, string>(printer, DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585916000, 6, null), 'ϳ', 949), 991, 'ΰ'), 311, 368))
+                            if (!PrintSupport.DeviceReader.Helpers.AreStringsEqual<string, string>(printerName, PrintSupport.ToStringValue<object>(PrintSupport.DeviceReader.ReadManagementValue<ManagementBaseObject, string>(printer, DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585916000, 6, null), 'ϳ', 949), 991, 'ΰ'), 311, 368))
                             {
                                 continue;
                             }
-                            using (ManagementObjectCollection.ManagementObjectEnumerator portEnumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(portClass, '̰', 833), 759, 721))
+                            using (ManagementObjectCollection.ManagementObjectEnumerator portEnumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(portClass, '̰', 833), 759, 721))
                             {
                                 while (portEnumerator.MoveNext())
                                 {
@@ -303,7 +303,7 @@ namespace App.Printing
         /// </summary>
         private static string ReadRegistryValue(string name)
         {
-            using (RegistryKey key = DeepSeaObfuscator.ObfuscateAssemblyAttribute.ႳႣ<RegistryKey, string>(Registry.LocalMachine, PrintSupport.DeviceReader.DecodeString(13, 4, 'z', 2021679397), RegistryKeyPermissionCheck.Default, RegistryRights.QueryValues, '^', 14))
+            using (RegistryKey key = DeepSeaObfuscator.ObfuscateAssemblyAttribute.OpenSubKey<RegistryKey, string>(Registry.LocalMachine, PrintSupport.DeviceReader.DecodeString(13, 4, 'z', 2021679397), RegistryKeyPermissionCheck.Default, RegistryRights.QueryValues, '^', 14))
             {
                 // A missing key is reported as ArgumentOutOfRangeException. ResolvePrinter catches
                 // that and returns null.
@@ -311,7 +311,7 @@ namespace App.Printing
                 {
                     throw new ArgumentOutOfRangeException(DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585915166, 1, null), PrintSupport.DeviceReader.DecodeString(3, 6, '\u000C', 2021679484));
                 }
-                return (string)PrintSupport.ႰႨ<string, RegistryKey>(key, name, 208, 204);
+                return (string)PrintSupport.GetRegistryValue<string, RegistryKey>(key, name, 208, 204);
             }
         }
 
@@ -327,13 +327,13 @@ namespace App.Printing
             ManagementClass printerClass = new ManagementClass(PrintSupport.DeviceReader.Helpers.Ⴄ(1, 1035591908, typeof(Payloads.ႥႷ)));
             ManagementObjectCollection printers = PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, 'ř', 296);
 
-            if (PrintSupport.DeviceReader.Helpers.ႨႤ<ManagementObjectCollection>(printers, 'y', 'P') != 0)
+            if (PrintSupport.DeviceReader.Helpers.GetCount<ManagementObjectCollection>(printers, 'y', 'P') != 0)
             {
                 ManagementObject found = null;
                 string portType = null;
                 string name = null;
 
-                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, '͗', 806), 413, 443))
+                using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(printerClass, '͗', 806), 413, 443))
                 {
                     while (enumerator.MoveNext())
                     {
@@ -353,7 +353,7 @@ namespace App.Printing
                             portType = null;
                         }
 
-                        if (name != null && portType != null && PrintSupport.DeviceReader.Helpers.ႨႨ<string, string>(name, printerName, 252, 187))
+                        if (name != null && portType != null && PrintSupport.DeviceReader.Helpers.AreStringsEqual<string, string>(name, printerName, 252, 187))
                         {
                             found = printer;
                             // The first match wins. Later printers with the same name are never
@@ -394,7 +394,7 @@ namespace App.Printing
                             // On failure the returned object is built from the exception while
                             // commType stays UNKNOWN. A non-null result therefore does not by
                             // itself mean a USB link was found.
-                            result = DeepSeaObfuscator.ObfuscateAssemblyAttribute.ႨႠ<Exception>(ex, 217, 235);
+                            result = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetMessage<Exception>(ex, 217, 235);
                         }
                     }
                     else
@@ -404,9 +404,9 @@ namespace App.Printing
                         ManagementClass portClass = new ManagementClass(DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585915920, 8, null));
                         ManagementObjectCollection ports = PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(portClass, 'ʹ', 712);
 
-                        if (PrintSupport.DeviceReader.Helpers.ႨႤ<ManagementObjectCollection>(ports, '˧', 'ˎ') != 0)
+                        if (PrintSupport.DeviceReader.Helpers.GetCount<ManagementObjectCollection>(ports, '˧', 'ˎ') != 0)
                         {
-                            using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴅ<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(portClass, 'Ź', 264), 552, 526))
+                            using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = DeepSeaObfuscator.ObfuscateAssemblyAttribute.GetEnumerator<ManagementObjectCollection>(PrintSupport.DeviceReader.Helpers.Converters.GetManagementInstances<ManagementClass>(portClass, 'Ź', 264), 552, 526))
                             {
                                 while (enumerator.MoveNext())
                                 {
@@ -474,7 +474,7 @@ namespace App.Printing
 
             // portName receives a value through ref, but only the returned port type is used
             // afterwards.
-            portType = Payloads.Ⴜ(printerName, ref portName);
+            portType = Payloads.ProbeSerial(printerName, ref portName);
             if (portType != null && PrintSupport.DeviceReader.Helpers.MatchStrings<string, string>(portType, DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585915966, 0, null), 'Ǡ', 'Ʒ'))
             {
                 commType = PrinterCommType.SERIAL;
@@ -484,7 +484,7 @@ namespace App.Printing
             // checks is reported as SERIAL.
             if (commType == PrinterCommType.UNKNOWN)
             {
-                portType = ResourceTable.ႷႥ(printerName);
+                portType = ResourceTable.ProbeUsb(printerName);
                 if (portType != null && PrintSupport.DeviceReader.Helpers.MatchStrings<string, string>(portType, DeepSeaObfuscator.ObfuscateAssemblyAttribute.Ⴄ(1585915962, 4, null), '̐', '͇'))
                 {
                     commType = PrinterCommType.USB;
@@ -495,7 +495,7 @@ namespace App.Printing
             {
                 // address and port are written only by this call. If it returns false, commType
                 // stays UNKNOWN, whatever values the call left in address and port.
-                if (ႠႥ.Ⴅ(printerName, out address, out port))
+                if (NetworkProbe.TryGetAddress(printerName, out address, out port))
                 {
                     commType = PrinterCommType.ETHERNET;
                 }
