@@ -74,7 +74,7 @@ namespace VALBETOR
         /// Moves the selected element one place earlier. The first element, or a selection not
         /// found in the list, leaves the order unchanged.
         /// </summary>
-        private void OnMoveUpClicked(object e, RoutedEventArgs l)
+        private void OnMoveUpClicked(object sender, RoutedEventArgs e)
         {
             bool res = false;
             int obj = -1;
@@ -117,7 +117,7 @@ namespace VALBETOR
         /// Moves the selected element one place later. The last index is skipped by the loop, so
         /// the last element never moves.
         /// </summary>
-        private void OnMoveDownClicked(object e, RoutedEventArgs l)
+        private void OnMoveDownClicked(object sender, RoutedEventArgs e)
         {
             bool res = false;
             int obj = -1;
@@ -153,7 +153,7 @@ namespace VALBETOR
         /// The removal is recorded for undo only when the element's parent is a Grid. It is removed
         /// from the list in either case.
         /// </summary>
-        private void OnAddRemoveClicked(object e, RoutedEventArgs l)
+        private void OnAddRemoveClicked(object sender, RoutedEventArgs e)
         {
             System.Windows.Markup.IAddChild sObj = null;
             if (ColumnListView.SelectedItem == null)
@@ -224,7 +224,7 @@ namespace VALBETOR
         /// Accepts only a whole number of zero or more. Anything else shows a message and records
         /// nothing.
         /// </summary>
-        private void OnRadiusChanged(object e, RoutedEventArgs l)
+        private void OnRadiusChanged(object sender, RoutedEventArgs e)
         {
             int radius = 0;
             bool valid = int.TryParse(FieldBox17.Text, out radius);
@@ -238,11 +238,11 @@ namespace VALBETOR
             }
 
             // Records an undo step only when the text differs from the rectangle's current radius.
-            if ((e as TextBox).Text != (selectedControl as XRectangle).Radius.ToString())
+            if ((sender as TextBox).Text != (selectedControl as XRectangle).Radius.ToString())
                 UndoManager.RecordChange(selectedControl, selectedControl.GetType(), new SimpleMmToTextConverter().Convert(3, null, null, string.Empty).ToString());
         }
 
-        private void OnPrintSettingsClicked(object e, RoutedEventArgs l)
+        private void OnPrintSettingsClicked(object sender, RoutedEventArgs e)
         {
             if (!(selectedControl is Grid))
                 return;

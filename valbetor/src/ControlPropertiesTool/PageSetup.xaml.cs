@@ -41,13 +41,13 @@ namespace ControlPropertiesTool
 
         }
 
-        private void btncancel_Click(object e, RoutedEventArgs l)
+        private void btncancel_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = false;
             this.Close();
         }
 
-        private void btnOK_Click(object e, RoutedEventArgs l)
+        private void btnOK_Click(object sender, RoutedEventArgs e)
         {
             bool v = true;
             try
@@ -77,12 +77,11 @@ namespace ControlPropertiesTool
             }
         }
 
-        private void validateNumerics(object e, System.Windows.Input.TextCompositionEventArgs l)
+        private void validateNumerics(object sender, System.Windows.Input.TextCompositionEventArgs e)
         {
             // Only the typed fragment is checked, not the whole text. "1.5" passes here but fails
             // Convert.ToInt32 on OK.
-            bool v = (new Regex("^[-+]?[0-9]*\\.?[0-9]*$")).IsMatch(l.Text);
-            l.Handled = !v;
+            e.Handled = !new Regex("^[-+]?[0-9]*\\.?[0-9]*$").IsMatch(e.Text);
         }
 
     }

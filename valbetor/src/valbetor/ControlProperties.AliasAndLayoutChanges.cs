@@ -28,7 +28,7 @@ public partial class ControlProperties
 	/// The sender identifies which checkbox changed. Each checkbox maps to exactly one alias flag,
 	/// which is set to true only when the box is checked; false and indeterminate both give false.
 	/// </summary>
-	private void OnAliasCheckChanged(object e, RoutedEventArgs l)
+	private void OnAliasCheckChanged(object sender, RoutedEventArgs e)
 	{
 		if (selectedControl is IXControl)
 		{
@@ -36,123 +36,123 @@ public partial class ControlProperties
 			// It is recorded whenever an IXControl is selected, even if the sender matches none of
 			// the checkboxes below.
 			UndoManager.RecordChange(selectedControl, PageSetup.GetTypeOf<object>(selectedControl, 1004, 983), ExportTo.GetResourceString(null, typeof(About), 3, 1863427564));
-			if (e == OptionCheck03)
+			if (sender == OptionCheck03)
 			{
 				(selectedControl as IXControl).XAlias.RowAlias = OptionCheck03.IsChecked == true;
 			}
-			else if (e == ColumnCheck)
+			else if (sender == ColumnCheck)
 			{
 				(selectedControl as IXControl).XAlias.ColumnAlias = ColumnCheck.IsChecked == true;
 			}
-			else if (e == OptionCheck05)
+			else if (sender == OptionCheck05)
 			{
 				(selectedControl as IXControl).XAlias.RowSpanAlias = OptionCheck05.IsChecked == true;
 			}
-			else if (e == ColumnSpanCheck)
+			else if (sender == ColumnSpanCheck)
 			{
 				(selectedControl as IXControl).XAlias.ColumnSpanAlias = ColumnSpanCheck.IsChecked == true;
 			}
-			else if (e == HorizontalAnchorCheck)
+			else if (sender == HorizontalAnchorCheck)
 			{
 				(selectedControl as IXControl).XAlias.HorizontalAnchorAlias = HorizontalAnchorCheck.IsChecked == true;
 			}
-			else if (e == OptionCheck08)
+			else if (sender == OptionCheck08)
 			{
 				(selectedControl as IXControl).XAlias.VerticalAnchorAlias = OptionCheck08.IsChecked == true;
 			}
-			else if (e == HeightCheck)
+			else if (sender == HeightCheck)
 			{
 				(selectedControl as IXControl).XAlias.HeightAlias = HeightCheck.IsChecked == true;
 			}
-			else if (e == OptionCheck11)
+			else if (sender == OptionCheck11)
 			{
 				(selectedControl as IXControl).XAlias.WidthAlias = OptionCheck11.IsChecked == true;
 			}
-			else if (e == MarginCheck)
+			else if (sender == MarginCheck)
 			{
 				(selectedControl as IXControl).XAlias.MarginAlias = MarginCheck.IsChecked == true;
 			}
-			else if (e == FlagCheck01)
+			else if (sender == FlagCheck01)
 			{
 				(selectedControl as IXControl).XAlias.RotationAlias = FlagCheck01.IsChecked == true;
 			}
-			else if (e == AspectCheck)
+			else if (sender == AspectCheck)
 			{
 				(selectedControl as IXControl).XAlias.AspectAlias = AspectCheck.IsChecked == true;
 			}
-			else if (e == FlagCheck03)
+			else if (sender == FlagCheck03)
 			{
 				(selectedControl as IXControl).XAlias.SourceAlias = FlagCheck03.IsChecked == true;
 			}
-			else if (e == FlagCheck04)
+			else if (sender == FlagCheck04)
 			{
 				(selectedControl as IXControl).XAlias.TextAlias = FlagCheck04.IsChecked == true;
 			}
-			else if (e == FlagCheck05)
+			else if (sender == FlagCheck05)
 			{
 				(selectedControl as IXControl).XAlias.FontNameAlias = FlagCheck05.IsChecked == true;
 			}
-			else if (e == FlagCheck06)
+			else if (sender == FlagCheck06)
 			{
 				(selectedControl as IXControl).XAlias.FontSizeAlias = FlagCheck06.IsChecked == true;
 			}
-			else if (e == FlagCheck07)
+			else if (sender == FlagCheck07)
 			{
 				(selectedControl as IXControl).XAlias.FontWeightAlias = FlagCheck07.IsChecked == true;
 			}
-			else if (e == FlagCheck08)
+			else if (sender == FlagCheck08)
 			{
 				(selectedControl as IXControl).XAlias.FontStyleAlias = FlagCheck08.IsChecked == true;
 			}
-			else if (e == FlagCheck09)
+			else if (sender == FlagCheck09)
 			{
 				(selectedControl as IXControl).XAlias.FontAntialiasAlias = FlagCheck09.IsChecked == true;
 			}
-			else if (e == AlignmentFlagsCheck)
+			else if (sender == AlignmentFlagsCheck)
 			{
 				(selectedControl as IXControl).XAlias.AlignementFlagsAlias = AlignmentFlagsCheck.IsChecked == true;
 			}
-			else if (e == BarcodeValueCheck)
+			else if (sender == BarcodeValueCheck)
 			{
 				(selectedControl as IXControl).XAlias.BarcodeValueAlias = BarcodeValueCheck.IsChecked == true;
 			}
-			else if (e == BarcodeTypeCheck)
+			else if (sender == BarcodeTypeCheck)
 			{
 				(selectedControl as IXControl).XAlias.BarcodeTypeAlias = BarcodeTypeCheck.IsChecked == true;
 			}
-			else if (e == BarcodeTextCheck)
+			else if (sender == BarcodeTextCheck)
 			{
 				(selectedControl as IXControl).XAlias.BarcodeTextAlias = BarcodeTextCheck.IsChecked == true;
 			}
-			else if (e == LineLengthCheck)
+			else if (sender == LineLengthCheck)
 			{
 				(selectedControl as IXControl).XAlias.LineLengthAlias = LineLengthCheck.IsChecked == true;
 			}
-			else if (e == LineThicknessCheck)
+			else if (sender == LineThicknessCheck)
 			{
 				(selectedControl as IXControl).XAlias.LineThicknessAlias = LineThicknessCheck.IsChecked == true;
 			}
-			else if (e == StrokeThicknessCheck)
+			else if (sender == StrokeThicknessCheck)
 			{
 				(selectedControl as IXControl).XAlias.StrokeThicknessAlias = StrokeThicknessCheck.IsChecked == true;
 			}
-			else if (e == LineStyleCheck)
+			else if (sender == LineStyleCheck)
 			{
 				(selectedControl as IXControl).XAlias.LineStyleAlias = LineStyleCheck.IsChecked == true;
 			}
-			else if (e == CornerRadiusCheck)
+			else if (sender == CornerRadiusCheck)
 			{
 				(selectedControl as IXControl).XAlias.CornerRadiusAlias = CornerRadiusCheck.IsChecked == true;
 			}
-			else if (e == PrintSettingsCheck)
+			else if (sender == PrintSettingsCheck)
 			{
 				(selectedControl as IXControl).XAlias.PrintSettingsAlias = PrintSettingsCheck.IsChecked == true;
 			}
-			else if (e == BarcodeOptionsCheck)
+			else if (sender == BarcodeOptionsCheck)
 			{
 				(selectedControl as IXControl).XAlias.BarcodeOptionsAlias = BarcodeOptionsCheck.IsChecked == true;
 			}
-            else if (e == HiddenCheck)
+            else if (sender == HiddenCheck)
             {
                 (selectedControl as IXControl).XAlias.HiddenAlias = HiddenCheck.IsChecked == true;
             }
@@ -161,7 +161,7 @@ public partial class ControlProperties
 		{
 			// A selected Grid only supports height, width and print-settings aliases. Any other
 			// checkbox is ignored and leaves no undo entry.
-			if (e == HeightCheck || e == OptionCheck11 || e == PrintSettingsCheck)
+			if (sender == HeightCheck || sender == OptionCheck11 || sender == PrintSettingsCheck)
 			{
 				Grid g = (selectedControl as Grid);
 				// The resolver takes the grid by ref and may replace it. When nothing resolves,
@@ -175,15 +175,15 @@ public partial class ControlProperties
 				// that element's XGridAlias is what changes.
 				UndoManager.RecordChange(f, PageSetup.GetTypeOf<object>(f, 62, 5), ExportTo.GetResourceString(null, typeof(PrintSettingsForm), 8, 1863427472));
 				var p = f as Canvas;
-				if (e == HeightCheck)
+				if (sender == HeightCheck)
 				{
 					p.XGridAlias.HeightAlias = HeightCheck.IsChecked == true;
 				}
-				else if (e == OptionCheck11)
+				else if (sender == OptionCheck11)
 				{
 					p.XGridAlias.WidthAlias = OptionCheck11.IsChecked == true;
 				}
-				else if (e == PrintSettingsCheck)
+				else if (sender == PrintSettingsCheck)
 				{
 					p.XGridAlias.PrintSettingsAlias = PrintSettingsCheck.IsChecked == true;
 				}
@@ -191,21 +191,21 @@ public partial class ControlProperties
 		}
 	}
 
-	private void OnLayoutSelectionChanged(object e, SelectionChangedEventArgs l)
+	private void OnLayoutSelectionChanged(object sender, SelectionChangedEventArgs e)
 	{
 		if (selectedControl is IXControl)
 		{
-			if (e is ComboBox)
+			if (sender is ComboBox)
 			{
 				// Undo records are only created while this drop-down state check on the sender
 				// passes.
-				if (GetDropDownOpenState<ComboBox>(e as ComboBox, 811, 888))
+				if (GetDropDownOpenState<ComboBox>(sender as ComboBox, 811, 888))
 				{
 					List<LayoutNode> actions = new List<LayoutNode>();
 					// The "before" record is built from the sender and event args, before the
 					// margins are changed further down. It therefore holds the position from
 					// before the alignment change.
-					LayoutNode before = BuildPositionRecord(e, l, XmlCustomConst.DecodeString(null, 1034389867, 2)) as LayoutNode;
+					LayoutNode before = BuildPositionRecord(sender, e, XmlCustomConst.DecodeString(null, 1034389867, 2)) as LayoutNode;
 					SimpleHAlignementConverter converter = new SimpleHAlignementConverter();
 					// The recorded value is in the combo's alignment form. Converting it back
 					// gives a value of the same kind as the Position used for the "after" record.

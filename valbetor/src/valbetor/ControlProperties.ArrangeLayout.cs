@@ -15,7 +15,7 @@ namespace VALBETOR
     /// </summary>
     public partial class ControlProperties : UserControl
     {
-        private void OnLoadedArrangeLayout(object e, RoutedEventArgs l)
+        private void OnLoadedArrangeLayout(object sender, RoutedEventArgs e)
         {
             bool hasStarRow;
 
@@ -157,7 +157,7 @@ namespace VALBETOR
             }
         }
 
-        private void OnComboSelectionChanged(object e, SelectionChangedEventArgs l)
+        private void OnComboSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             UIElement selected = OptionCombo11.SelectedValue as UIElement;
 
@@ -177,7 +177,7 @@ namespace VALBETOR
             (selected as IXControl).SelectThisDeselectOthers();
         }
 
-        private void OnListSelectionChanged(object e, SelectionChangedEventArgs l)
+        private void OnListSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             UIElement selected = ColumnListView.SelectedValue as UIElement;
 

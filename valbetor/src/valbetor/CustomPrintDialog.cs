@@ -47,7 +47,7 @@ namespace VALBETOR
 		/// Both radio buttons share this handler, and whichever one is now checked decides whether
 		/// the path box and its browse button are enabled.
 		/// </summary>
-		private void rbDefault_Checked(object e, RoutedEventArgs l)
+		private void rbDefault_Checked(object sender, RoutedEventArgs e)
 		{
 			if (FirstRadioButton.IsChecked == true)
 			{
@@ -62,7 +62,7 @@ namespace VALBETOR
 				return;
 			}
 		}
-		private void btnBrowse_Click(object e, RoutedEventArgs l)
+		private void btnBrowse_Click(object sender, RoutedEventArgs e)
 		{
 			var op = new Microsoft.Win32.OpenFileDialog();
 			op.Filter = XmlCustomConst.DecodeString(null, 1034390561, 7);
@@ -76,7 +76,7 @@ namespace VALBETOR
 				PathTextBox.Text = op.FileName;
 			}
 		}
-		private void btnBrowseImage_Click(object e, RoutedEventArgs l)
+		private void btnBrowseImage_Click(object sender, RoutedEventArgs e)
 		{
 			var op = new Microsoft.Win32.OpenFileDialog();
 			op.Filter = XmlCustomConst.DecodeString(null, 1034390561, 7);
@@ -117,19 +117,19 @@ namespace VALBETOR
 			catch (Exception) { }
 			return a;
 		}
-		private void btnPreviewWithAntialias_Click(object e, RoutedEventArgs l)
+		private void btnPreviewWithAntialias_Click(object sender, RoutedEventArgs e)
 		{
 			var flag = false;
 			var flag2 = true;
 			DoPreview(flag2, flag);
 		}
-		private void btnPreviewWithoutAntialias_Click(object e, RoutedEventArgs l)
+		private void btnPreviewWithoutAntialias_Click(object sender, RoutedEventArgs e)
 		{
 			var flag = false;
 			var flag2 = false;
 			DoPreview(flag2, flag);
 		}
-		private void btnOK_Click(object e, RoutedEventArgs l)
+		private void btnOK_Click(object sender, RoutedEventArgs e)
 		{
 			Close();
 		}
@@ -250,7 +250,7 @@ namespace VALBETOR
 			m_printer.Dispose();
 		}
 
-		void btnCreateXml_Click(object e, RoutedEventArgs l)
+		void btnCreateXml_Click(object sender, RoutedEventArgs e)
 		{
 			DoCreateXml();
 		}
