@@ -24,7 +24,7 @@ namespace VALBETOR
         /// </summary>
         private void OnLoadSettings(object sender, RoutedEventArgs e)
         {
-            List<LayoutNode> u = new List<LayoutNode>();
+            List<LayoutNode> undoSteps = new List<LayoutNode>();
             // -1 means "no usable value". A parse failure and a typed -1 both end the handler
             // without changing anything.
             int Height = -1;
@@ -51,7 +51,7 @@ namespace VALBETOR
                     && Height != SimpleVAlignementConverter.ToRoundedInt(
                         RowColumnDefinitions.GetElementHeight<FrameworkElement>(grid, 954, 998), 419, 492))
                 {
-                    u.Add(new LayoutNode(selectedControl,
+                    undoSteps.Add(new LayoutNode(selectedControl,
                         PageSetup.GetTypeOf<object>(selectedControl, 20, 47),
                         XmlCustomConst.DecodeString(null, 1034389873, 4),
                         RowColumnDefinitions.GetElementHeight<FrameworkElement>(grid, 595, 527),
@@ -90,10 +90,10 @@ namespace VALBETOR
                 Grid grid = selectedControl as Grid;
                 if (Height == grid.Height)
                     return;
-                u.Add(new LayoutNode(selectedControl, selectedControl.GetType(),
+                undoSteps.Add(new LayoutNode(selectedControl, selectedControl.GetType(),
                     XmlCustomWriter.LookupString(null, 1181185796, 6),
                     grid.Height, false));
-                UndoManager.RecordActions(u.ToArray());
+                UndoManager.RecordActions(undoSteps.ToArray());
                 return;
             }
             // Non-Grid elements are recorded only if they are IXControl and their height actually
@@ -112,7 +112,7 @@ namespace VALBETOR
         /// </summary>
         private void OnLoadPanelSettings(object sender, RoutedEventArgs e)
         {
-            List<LayoutNode> u = new List<LayoutNode>();
+            List<LayoutNode> undoSteps = new List<LayoutNode>();
             int Width = -1;
             try
             {
@@ -135,7 +135,7 @@ namespace VALBETOR
                     && Width != SimpleVAlignementConverter.ToRoundedInt(
                         XEllipse.ReadWidth<FrameworkElement>(grid, 489, 463), 544, 623))
                 {
-                    u.Add(new LayoutNode(selectedControl,
+                    undoSteps.Add(new LayoutNode(selectedControl,
                         PageSetup.GetTypeOf<object>(selectedControl, 798, 805),
                         ExportTo.GetResourceString(null, typeof(PageSetup), 7, 1863427576),
                         XEllipse.ReadWidth<FrameworkElement>(grid, 949, 915),
@@ -168,10 +168,10 @@ namespace VALBETOR
                 Grid grid = selectedControl as Grid;
                 if (Width == grid.Width)
                     return;
-                u.Add(new LayoutNode(selectedControl, selectedControl.GetType(),
+                undoSteps.Add(new LayoutNode(selectedControl, selectedControl.GetType(),
                     ExportTo.GetResourceString(null, typeof(SimpleTextToMmConverter), 1, 1863426431),
                     grid.Width, false));
-                UndoManager.RecordActions(u.ToArray());
+                UndoManager.RecordActions(undoSteps.ToArray());
                 return;
             }
             if (!(selectedControl is IXControl))
@@ -197,11 +197,11 @@ namespace VALBETOR
         /// panel by the column's width. The grid must have at least one column, because the last
         /// index is Count - 1.
         /// </summary>
-        private void SetColumnVisibility(bool u)
+        private void SetColumnVisibility(bool visible)
         {
             GridLength hidden = new GridLength(0d);
             GridLength saved = columnSizes.DefaultLength;
-            if (u)
+            if (visible)
             {
                 XImage.SetColumnWidth<ColumnDefinition>(
                     XRectangle.GetColumnAt<ColumnDefinitionCollection>(

@@ -418,10 +418,10 @@ namespace ControlPropertiesTool.Utils
             }
             else
             {
-                double z = adornedControl.Width;
+                double explicitWidth = adornedControl.Width;
                 // NaN cannot be found with ==, so Equals is used. An auto width falls back to the
                 // laid-out width.
-                if (z.Equals(double.NaN))
+                if (explicitWidth.Equals(double.NaN))
                 {
                     adornedElementWidth = adornedControl.ActualWidth;
                 }
@@ -430,8 +430,8 @@ namespace ControlPropertiesTool.Utils
                     adornedElementWidth = adornedControl.Width;
                 }
 
-                double t = RowColumnDefinitions.GetElementHeight(adornedControl, 604, 518);
-                if (t.Equals(double.NaN))
+                double explicitHeight = RowColumnDefinitions.GetElementHeight(adornedControl, 604, 518);
+                if (explicitHeight.Equals(double.NaN))
                 {
                     adornedElementHeight = adornedControl.ActualHeight;
                 }
