@@ -50,8 +50,7 @@ namespace VALBETOR.CustomControls
         {
             get
             {
-                var rectGeo = new RectangleGeometry(new Rect(0, 0, double.IsNaN(this.Width) ? this.ActualWidth : this.Width, double.IsNaN(this.Height) ? this.ActualHeight : this.Height), RadiusX, RadiusY);
-                return rectGeo;
+                return DefiningGeometry;
             }
         }
     }
