@@ -65,7 +65,7 @@ namespace App.Printing
 			return result;
 		}
 
-		public static void SendBytesToPrinter(string printerName, byte[] bytes)
+		public static bool SendBytesToPrinter(string printerName, byte[] bytes)
 		{
 			IntPtr zero = IntPtr.Zero;
 			// An empty array gives a length of 0, and the spooler is still called with a zero-byte
@@ -73,8 +73,9 @@ namespace App.Printing
 			int length = bytes.Length;
 			zero = PrintSupport.AllocateUnmanagedMemory(length, 756, 659);
 			PrintSupport.CopyBuffer(bytes, 0, zero, length, 377, 373);
-			PrintSupport.SendRawToPrinter(printerName, zero, length);
+			bool result = PrintSupport.SendRawToPrinter(printerName, zero, length);
 			Marshal.FreeCoTaskMem(zero);
+			return result;
 		}
 
 		internal static NetworkStream GetTcpStream<T0>(T0 client, int key1, int key2) where T0 : TcpClient

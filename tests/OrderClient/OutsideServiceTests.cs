@@ -183,6 +183,8 @@ public class OutsideServiceTests : IDisposable
         Assert.Equal(new object[] { 4, "您今天查询次数已经超过最大次数3次" }, new object[] { fourth.FindNum, fourth.Reason });
         Assert.Equal("data_digest does not match the request of C002", new FindWabillNumHelper().WabillNum("C002", "wrong").Reason);
         Assert.Equal(4L, Scalar("select find_num from find_waybill_num where client_id = 'C001'"));
+        SetSetting("FindWabillNumURL", "http://127.0.0.1:1/waybillCount");
+        Assert.NotNull(new FindWabillNumHelper().WabillNum("C002", "P001").Reason);
     }
 
     [Fact]

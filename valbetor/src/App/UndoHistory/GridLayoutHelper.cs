@@ -407,12 +407,12 @@ namespace App.UndoHistory
 
             // Grid height is summed with the row-height helper, while grid width below uses each
             // column's ActualWidth.
-            double gridHeight = 0d;
+            double gridHeight = grid.RowDefinitions.Count == 0 ? grid.ActualHeight : 0d;
             for (int row = 0; row < grid.RowDefinitions.Count; row++)
                 gridHeight += SimpleThicknessConverter.GetRowHeight(grid.RowDefinitions[row], 'Ύ', 969);
             double bottomMargin = gridHeight - (top + height);
 
-            double gridWidth = 0d;
+            double gridWidth = grid.ColumnDefinitions.Count == 0 ? grid.ActualWidth : 0d;
             for (int column = 0; column < grid.ColumnDefinitions.Count; column++)
                 gridWidth += grid.ColumnDefinitions[column].ActualWidth;
             double rightMargin = gridWidth - (left + width);
@@ -421,15 +421,15 @@ namespace App.UndoHistory
             // row and column counts.
             if (control != null)
             {
-                control.ColumnSpan = grid.ColumnDefinitions.Count;
-                control.RowSpan = grid.RowDefinitions.Count;
+                control.ColumnSpan = Math.Max(1, grid.ColumnDefinitions.Count);
+                control.RowSpan = Math.Max(1, grid.RowDefinitions.Count);
                 control.Column = 0;
                 control.Row = 0;
             }
             else
             {
-                Grid.SetColumnSpan(element, grid.ColumnDefinitions.Count);
-                Grid.SetRowSpan(element, grid.RowDefinitions.Count);
+                Grid.SetColumnSpan(element, Math.Max(1, grid.ColumnDefinitions.Count));
+                Grid.SetRowSpan(element, Math.Max(1, grid.RowDefinitions.Count));
                 Grid.SetColumn(element, 0);
                 Grid.SetRow(element, 0);
             }

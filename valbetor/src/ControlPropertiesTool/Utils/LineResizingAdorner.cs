@@ -279,8 +279,8 @@ namespace ControlPropertiesTool.Utils
         /// Turns the stroked line into a margin inside the grid. The line is widened into a
         /// quadrilateral by half the stroke on each side, its corners are mapped into grid space,
         /// and the extremes are taken. The right and bottom values are measured from the summed
-        /// actual column widths and row heights, so a grid with no definitions gives totals of
-        /// zero.
+        /// actual column widths and row heights, or from the grid's own actual size where it has
+        /// no definitions.
         /// </summary>
         private static Thickness GetLineBounds(Grid grid, ref XLine line)
         {
@@ -305,12 +305,12 @@ namespace ControlPropertiesTool.Utils
             double maxY = GridLayoutHelper.MaxOfFour(mainPoint1.Y, mainPoint2.Y, mainPoint3.Y, mainPoint4.Y);
             double minY = GridLayoutHelper.MinOfFour(mainPoint1.Y, mainPoint2.Y, mainPoint3.Y, mainPoint4.Y);
 
-            double totalWidth = 0;
+            double totalWidth = grid.ColumnDefinitions.Count == 0 ? grid.ActualWidth : 0;
             for (int i = 0; i < grid.ColumnDefinitions.Count; i++)
                 totalWidth += grid.ColumnDefinitions[i].ActualWidth;
             double right = totalWidth - maxX;
 
-            double totalHeight = 0;
+            double totalHeight = grid.RowDefinitions.Count == 0 ? grid.ActualHeight : 0;
             for (int j = 0; j < grid.RowDefinitions.Count; j++)
                 totalHeight += grid.RowDefinitions[j].ActualHeight;
             double bottom = totalHeight - maxY;
@@ -357,8 +357,8 @@ namespace ControlPropertiesTool.Utils
                 // The margin is measured against the whole grid, so the span below has to cover
                 // every row and column starting at 0 for these values to line up.
                 element.Margin = t;
-                (element as IXControl).ColumnSpan = grid.ColumnDefinitions.Count;
-                (element as IXControl).RowSpan = grid.RowDefinitions.Count;
+                (element as IXControl).ColumnSpan = Math.Max(1, grid.ColumnDefinitions.Count);
+                (element as IXControl).RowSpan = Math.Max(1, grid.RowDefinitions.Count);
                 (element as IXControl).Column = 0;
                 (element as IXControl).Row = 0;
                 // Layout is updated before SetAlignment so that the helper works from the new

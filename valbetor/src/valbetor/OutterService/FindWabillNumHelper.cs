@@ -240,7 +240,7 @@ namespace valbetor.OutterService
                             allowance.FindNum = num;
                         }
                     }
-                    // Reached only without an exception; otherwise the error is logged and the
+                    // Reached only without an exception; otherwise the error is logged, its message set as Reason, and the
                     // count change is not committed.
                     tran.Commit();
                 }
@@ -248,6 +248,7 @@ namespace valbetor.OutterService
                 {
                     //写入错误日志
                     log.WriteInfo("错误信息：", ex.ToString());
+                    allowance.Reason = ex.Message;
                 }
                 finally
                 {
@@ -263,7 +264,7 @@ namespace valbetor.OutterService
                 }
 
             }
-            // Returned even after a failure, with whatever fields were set before it.
+            // Returned even after a failure, with Reason telling of it and the other fields as set before it.
             return this.allowance;
         }  
     }
