@@ -240,8 +240,8 @@ namespace valbetor.OutterService
                             allowance.FindNum = num;
                         }
                     }
-                    // Reached only without an exception; otherwise the error is logged, its message set as Reason, and the
-                    // count change is not committed.
+                    // Reached only without an exception; otherwise the error is logged, its message
+                    // is set as Reason, and the count change is not committed.
                     tran.Commit();
                 }
                 catch (Exception ex)
@@ -264,7 +264,8 @@ namespace valbetor.OutterService
                 }
 
             }
-            // Returned even after a failure, with Reason telling of it and the other fields as set before it.
+            // Returned even after a failure, with Reason telling of it and the other fields as
+            // set before it.
             return this.allowance;
         }  
     }
